@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class Button : CommonControllsScript
+{
+  private const int BASE_RATIO = 111;
+  private float m_screenWidth;
+  private float m_screenHeight;
+  public Texture m_DpadHit;
+  public Texture m_Dpad;
+  private Rect m_rect;
+  private bool m_isSetTexture;
+  private bool m_isSetTexture2;
+  public static bool s_isPressed;
+
+  private bool m_hiRes { get; set; }
+
+  private void NormalizedWH()
+  {
+    this.m_screenWidth = (float) Screen.width * 0.11f;
+    this.m_screenHeight = (float) Screen.height * 0.18f;
+    // Example: 480x320 gives 52.8 + 57.6 = 110.4, which is not hi-res. 960x640 gives 220.8, which
+    // is hi-res.
+    this.m_hiRes = (double) this.m_screenWidth + (double) this.m_screenHeight > 111.0;
+  }
+
+  private void Awake()
+  {
+    this.m_isSetTexture = false;
+    this.m_isSetTexture2 = false;
+    this.guiController = (GUITexture) ((Component) this).GetComponent(typeof (GUITexture));
+    this.m_hiRes = false;
+    this.NormalizedWH();
+    // Anchored from the right and bottom edges. It is computed once, so later resolution changes
+    // are not followed.
+    this.m_rect = new Rect((float) Screen.width - this.m_screenWidth * 2f, (float) Screen.height - this.m_screenHeight * 5.25f, this.m_hiRes ? this.m_screenWidth * 1.25f : this.m_screenWidth * 1.35f, this.m_screenHeight * 1.25f);
+  }
+
+  private void Start()
+  {
+    this.isPause = PauseScript.s_isPause;
+    this.fadeTimer = 0.0f;
+    this.guiController.pixelInset = this.m_rect;
+  }
+
+  /// <summary>
+  /// The two flags make sure each texture is assigned only when the button's look changes.
+  /// </summary>
+  private void Reset()
+  {
+    this.m_isSetTexture = false;
+    if (!this.m_isSetTexture2)
+    {
+      this.m_isSetTexture2 = true;
+      this.guiController.texture = this.m_Dpad;
+    }
+    this.guiController.pixelInset = this.m_rect;
+  }
+
+  public void Update()
+  {
+    // Ignored while dead, won, in a cut-scene or paused. s_isPressed keeps its last value
+    // meanwhile.
+    if (NinjaWizardStats.state == 2 || NinjaWizardStats.state == 4 || (NinjaWizardStats.state == 5 || PauseScript.s_isPause))
+      return;
+    // Any touch inside counts. The loop returns on the first hit.
+    for (int index = 0; index < Input.touchCount; ++index)
+    {
+      if (this.guiController.HitTest((Vector3) Input.touches[index].position))
+      {
+        this.m_isSetTexture2 = false;
+        if (!this.m_isSetTexture)
+        {
+          this.m_isSetTexture = true;
+          this.guiController.texture = this.m_DpadHit;
+        }
+        Button.s_isPressed = true;
+        return;
+      }
+    }
+    // GetMouseButtonDown is true only on the press frame, so a mouse click counts as pressed for
+    // one frame.
+    if (Input.GetMouseButtonDown(0))
+    {
+      if (this.guiController.HitTest(Input.mousePosition))
+      {
+        this.m_isSetTexture2 = false;
+        if (!this.m_isSetTexture)
+        {
+          this.m_isSetTexture = true;
+          this.guiController.texture = this.m_DpadHit;
+        }
+        Button.s_isPressed = true;
+        return;
+      }
+    }
+    else
+      this.Reset();
+    Button.s_isPressed = false;
+  }
+}

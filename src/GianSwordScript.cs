@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class GianSwordScript : MonoBehaviour {
+	
+	/// <summary>
+	/// Deals 5 every fixed step to each enemy or boss within 1 unit, unless it is flagged
+	/// isGiantSword.
+	/// </summary>
+	void FixedUpdate () 
+	{
+		if (PauseScript.s_isPause) return;
+		
+		Collider[] hitColliders = Physics.OverlapSphere(transform.position, 1f);
+		
+		foreach(Collider c in hitColliders)
+		{
+			switch(c.name)
+			{
+			case "enemy(Clone)":
+			case "enemy":
+			case "enemy1":
+			case "enemy2":
+			case "enemy3":
+			case "enemy4":
+			{
+					EnemyStats e = c.gameObject.GetComponent(typeof(EnemyStats)) as EnemyStats;
+					if(e.isGiantSword)
+					{
+					}else{
+						e.HitMe(5);
+					}
+					
+					break;
+			}				
+				
+			case "boss":
+			{
+					BossStats bs = c.gameObject.GetComponent(typeof(BossStats)) as BossStats;
+					if(bs.isGiantSword)
+					{
+					}else
+					{
+						bs.HitMe(5);
+					}
+					break;
+			}			
+				
+			}		
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Giant sword spell button; its charge count comes from NinjaTokens.s_sword.
+/// </summary>
+public class GiantSwordButtonScript : InGameSpellsScript 
+{
+    void Awake () 
+    {
+    }
+    
+    // Use this for initialization
+    protected override void Start ()
+    {
+        m_frontFireTexture = Resources.Load("textures/ui/buttons/spellInGame/btn_giantSword") as Texture2D;
+        m_greyScaleFireTexture = Resources.Load("textures/ui/buttons_hit/spellInGameHit/btn_giantSword_hit") as Texture2D;
+        m_quantityTexture = Resources.Load("textures/ui/imgs/spellQuantity") as Texture2D;
+        
+        m_myFont = Resources.Load("fonts/DroidSans-Bold18sml") as Font;
+        m_myFontSmall = Resources.Load("fonts/DroidSans-Bold13") as Font; 
+        
+        // Fill rate 0.0825 per second gives a cooldown of about 12 s.
+        SetDuration(0.0825f);
+        
+        // Must run after the assets are loaded, because the base Start passes them on.
+        base.Start();
+    }
+
+    protected override void FixedUpdate()
+    {
+        SetQuantityValue(NinjaTokens.s_sword);
+        base.FixedUpdate();
+    }
+}
