@@ -28,10 +28,10 @@ public class BossScript : BossStats {
 	private void Move (Vector3 p_dest) {
 		// Move does nothing while the boss is dead, the player is dead, or the boss is taking
 		// damage, so it keeps its current animation and state.
-		if(state==(int)State.State_Dead)
+		if(state==(int)STATE.DIE)
 			return;
 		
-		if(NinjaWizardStats.state==(int)NinjaWizardStats.State_Dead)
+		if(NinjaWizardStats.state==(int)NinjaWizardStats.STATE_DEAD)
 			return;
 		
 		if(isTakingDamage)
@@ -51,7 +51,7 @@ public class BossScript : BossStats {
 			// Reaching the target restarts the attack delay, so every approach waits the full time
 			// before striking.
 			m_waitAttackTimer=0;
-			state=(int)State.State_Stand;
+			state=(int)STATE.BATTLE;
 			return;
 		}
 		
@@ -104,10 +104,10 @@ public class BossScript : BossStats {
 			return;
 		
 		switch(state) {
-		case (int)State.State_Spawn:
+		case (int)STATE.IDLE_MOVE:
 			myAnimation.Play("idle");
 			break;
-		case (int)State.State_Stand:
+		case (int)STATE.BATTLE:
 			//player.stats.state==5 = dead
 			
 			if(target==0)
@@ -120,7 +120,7 @@ public class BossScript : BossStats {
 			
 			// Player state 2 sends the boss back to Spawn, where it only idles.
 			if(NinjaWizardStats.state==2) {
-				state=(int)State.State_Spawn;
+				state=(int)STATE.IDLE_MOVE;
 			}
 			else {
 				
@@ -136,7 +136,7 @@ public class BossScript : BossStats {
 						// health, one roll in two adds 3 to move the pick toward the quick
 						// variants. Below 50%, one roll in three does.
 						int myAttackRand = Random.Range(0,4);
-						float myHealthPercentage = life/maxLife;
+						float myHealthPercentage = (float)life/maxLife;
 						if(myHealthPercentage<0.2f) {
 							if(Random.Range(0,2)==0)
 								myAttackRand+=3;
@@ -316,15 +316,15 @@ public class BossScript : BossStats {
 			}
 				
 			break;
-		case (int)State.State_Dead:
+		case (int)STATE.DIE:
 			break;
-		case (int)State.State_Chase:
+		case (int)STATE.WALK:
 			
-			if(NinjaWizardStats.state==(int)NinjaWizardStats.State_Dead)
+			if(NinjaWizardStats.state==(int)NinjaWizardStats.STATE_DEAD)
 				myAnimation.Play("taunt");
 			
 			if(NinjaWizardStats.state==2) {
-				state=(int)State.State_Spawn;
+				state=(int)STATE.IDLE_MOVE;
 			}
 			else {
 				

@@ -9,6 +9,8 @@ public class BossStats : CommonEnemey
 	public bool isTaunt;
 	public const int TARGET_NINJA = 0;
 	public const int TARGET_BEAR = 1;
+	public enum STATE { IDLE_MOVE = STATE_IDLE, WALK = STATE_ENGAGE, BATTLE = STATE_ATTACK, DIE = STATE_DEAD }
+	public enum ATK_TYPE { NORMAL = HIT_TYPE_NONE, FIRE = HIT_TYPE_FIRE, FREEZE = HIT_TYPE_ICE, THUNDER = HIT_TYPE_LIGHTNING, TORNADO = HIT_TYPE_TORNADO, SWORD = HIT_TYPE_GIANT_SWORD, SCRATCH = HIT_TYPE_MELEE, CLAW = HIT_TYPE_SHURIKEN, POLAR_RAINBOW = HIT_TYPE_LASER, HEADBUTT = HIT_TYPE_BEAR }
 	
 	public static bool isScratchPlay = false, isPunchPlay = false, isStompPlay = false, isTauntPlay = false, isHitPlay = false, isAttackPlay = false, isDeadPlay = false;
 	public bool isDropScroll;

@@ -332,9 +332,9 @@ public class GameGuiScript : MonoBehaviour {
 	/// clear. It uses the same steps as the pause button.
 	/// </summary>
 	void OnApplicationPause() {
-		if (NinjaWizardStats.state != NinjaWizardStats.GameState.DEATH)
+		if (NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD)
 		{
-			if (NinjaWizardStats.state != NinjaWizardStats.GameState.CLEAR)
+			if (NinjaWizardStats.state != NinjaWizardStats.STATE_WIN)
 			{
 				// m_isClick stops a second pause from running while one is already shown.
 				if (PauseScript.s_canPause && m_isPlaying && !m_isClick)
@@ -1037,7 +1037,7 @@ public class GameGuiScript : MonoBehaviour {
 			} //end if
 		} //end if
 		//Game  Over Screen
-		if (NinjaWizardStats.state == NinjaWizardStats.GameState.DEATH || NinjaWizardStats.state == NinjaWizardStats.GameState.CLEAR) {
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD || NinjaWizardStats.state == NinjaWizardStats.STATE_WIN) {
 			PauseOut();
 			GUI.Box(new Rect(xPosBoxResult, yPosBoxResult,
 			                 m_normRatioX * 5f, 
@@ -1711,9 +1711,9 @@ public class GameGuiScript : MonoBehaviour {
 			// On Android, Menu pauses and Escape resumes. Returning here skips the game state
 			// checks for this step.
 			if (Input.GetKey(KeyCode.Menu) && m_isPlaying) {
-				if (NinjaWizardStats.state != NinjaWizardStats.GameState.DEATH)
+				if (NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD)
 				{
-					if (NinjaWizardStats.state != NinjaWizardStats.GameState.CLEAR)
+					if (NinjaWizardStats.state != NinjaWizardStats.STATE_WIN)
 					{
 						if (PauseScript.s_canPause && !m_isClick)
 						{
@@ -1730,9 +1730,9 @@ public class GameGuiScript : MonoBehaviour {
 				} //end if
 				return; 
 			} else if (Input.GetKey(KeyCode.Escape) && m_isPlaying) {
-				if (NinjaWizardStats.state != NinjaWizardStats.GameState.DEATH)
+				if (NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD)
 				{
-					if (NinjaWizardStats.state != NinjaWizardStats.GameState.CLEAR)
+					if (NinjaWizardStats.state != NinjaWizardStats.STATE_WIN)
 					{
 						if (PauseScript.s_canPause)
 						{
@@ -1750,7 +1750,7 @@ public class GameGuiScript : MonoBehaviour {
 
 		// Each end state runs its entry steps once, guarded by its flag. FixedUpdate keeps firing
 		// while the state lasts.
-		if (NinjaWizardStats.state == NinjaWizardStats.GameState.DEATH) {
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD) {
 			if (!m_isDead)
 			{
 				m_isDead = true;
@@ -1763,7 +1763,7 @@ public class GameGuiScript : MonoBehaviour {
 				LoseIn();
 				GameResultIn();
 			}
-		}else if (NinjaWizardStats.state == NinjaWizardStats.GameState.CLEAR) {
+		}else if (NinjaWizardStats.state == NinjaWizardStats.STATE_WIN) {
 			if (!m_isWin)
 			{
 				m_isWin = true;
@@ -1794,7 +1794,7 @@ public class GameGuiScript : MonoBehaviour {
 				}//end if
 			}
 		}
-		else if (NinjaWizardStats.state == NinjaWizardStats.GameState.CUTSCENE) {
+		else if (NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE) {
 			if (!m_isCutScene)
 			{
 				m_isCutScene = true;

@@ -55,9 +55,9 @@ public class NinjaHealthBarScript : MonoBehaviour
 	void OnGUI() 
 	{
 		// Drawing health bar
-		if (NinjaWizardStats.state == NinjaWizardStats.NINJA_STATE_DEQUEUE
-		    || NinjaWizardStats.state == NinjaWizardStats.NINJA_STATE_DIED 
-		    || NinjaWizardStats.state == NinjaWizardStats.NINJA_STATE_FINISH
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE
+		    || NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD 
+		    || NinjaWizardStats.state == NinjaWizardStats.STATE_WIN
 		    || PauseScript.s_isPause)
 		{
 			m_duration = 0;

@@ -240,7 +240,7 @@ public class NinjaWizardStats : MonoBehaviour
   {
     // Subtracts without clamping, so life can drop below zero.
     NinjaWizardStats.life -= p_damage;
-    ((Component) ((GameObject) Object.Instantiate(Resources.Load("prefabs/damagePrefab"))).GetComponent<DamageScript>()).Properties("damageRed", p_damage, p_pos);
+    ((GameObject) Object.Instantiate(Resources.Load("prefabs/damagePrefab"))).GetComponent<DamageScript>().Properties("damageRed", p_damage, p_pos);
     // 1 is STATE_HIT. It is set on every hit, including the one that empties life.
     NinjaWizardStats.state = 1;
   }

@@ -1,0 +1,9 @@
+namespace A
+{
+    public enum State
+    {
+        Splash,
+        Welcome,
+        Loading
+    }
+}

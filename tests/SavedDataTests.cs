@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class SavedDataTests
+{
+    [Fact]
+    public void SettingsAndAdsDataSurviveARestartAndClearOnlyTheirKeys()
+    {
+        Play.Fresh();
+        PlayerPrefs.SetInt("NINJA_TOKENS", 5);
+        SaveSettingsScript.SaveSettingsApp(new SaveSettingsScript.SettingsProperties { isRightHand = 0, isLeftHand = 1, isHighScore = 1 });
+        EvtarelSaveAdsManagerScript.SaveEvtarelApp(new EvtarelSaveAdsManagerScript.MainProperties { isLaunch = 1, rankingCounter = 3, isFreeApp = 1 });
+        Play.Relaunch();
+
+        SaveSettingsScript.SettingsProperties settings = SaveSettingsScript.RestoreSettingsApp();
+        Assert.Equal(1, settings.isLeftHand);
+        Assert.Equal(1, settings.isHighScore);
+        EvtarelSaveAdsManagerScript.MainProperties ads = EvtarelSaveAdsManagerScript.RestoreEvtarelApp();
+        Assert.Equal(3, ads.rankingCounter);
+        Assert.Equal(1, ads.isLaunch);
+
+        SaveSettingsScript.ClearAllSettingsData();
+        EvtarelSaveAdsManagerScript.ClearAllEvtarelAdsData();
+        Assert.Equal(0, SaveSettingsScript.RestoreSettingsApp().isLeftHand);
+        Assert.Equal(0, EvtarelSaveAdsManagerScript.RestoreEvtarelApp().rankingCounter);
+        Assert.Equal(5, PlayerPrefs.GetInt("NINJA_TOKENS"));
+    }
+}
