@@ -25,4 +25,13 @@ public class SavedDataTests
         Assert.Equal(0, EvtarelSaveAdsManagerScript.RestoreEvtarelApp().rankingCounter);
         Assert.Equal(5, PlayerPrefs.GetInt("NINJA_TOKENS"));
     }
+
+    [Fact]
+    public void LocalizedValueLookupFallsBackToNothingAndRefusesAnIdThatIsNoNumber()
+    {
+        Play.Fresh();
+        EvtarelExt.Localization.ResetLocale();
+        Assert.Null(EvtarelExt.Localization.GetValue(3));
+        Assert.Throws<System.InvalidCastException>(() => EvtarelExt.Localization.GetValue("3"));
+    }
 }
