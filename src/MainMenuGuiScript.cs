@@ -1736,11 +1736,12 @@ public class MainMenuGuiScript : SettingsScript
 			{
 				case 1:
 				BackSpells();
+				m_isShop = false;
 				break;
 				
 				case 2:
-				// Unlike the Back button, this path leaves m_isSetting unchanged.
 				m_isOption = false;
+				m_isSetting = false;
 				OptionsOut();
 				MainMenuIn();
 				break;

@@ -70,7 +70,7 @@ namespace UnityEngine
         static GUISkin s_skin;
         static readonly List<GuiItem> s_items = new List<GuiItem>();
         static readonly Stack<Vector2> s_groups = new Stack<Vector2>();
-        static bool s_clickUsed;
+        static bool s_clickUsed, s_inputPass;
         /// What the GUI drew in the last frame, in drawing order.
         public static List<GuiItem> LastFrame = new List<GuiItem>();
 
@@ -79,7 +79,7 @@ namespace UnityEngine
         public static int depth;
         public static bool enabled = true, changed;
 
-        internal static void BeginFrame() { s_items.Clear(); s_clickUsed = false; }
+        internal static void BeginFrame(bool input) { s_items.Clear(); s_clickUsed = false; s_inputPass = input; }
         internal static void BeginBehaviour() { s_groups.Clear(); s_skin = null; color = Color.white; depth = 0; enabled = true; GUILayout.Reset(); }
         internal static void EndFrame() { LastFrame = s_items.ToList(); }
         internal static void Reset() { s_items.Clear(); LastFrame = new List<GuiItem>(); }
@@ -100,7 +100,7 @@ namespace UnityEngine
 
         internal static bool Clicked(Rect abs)
         {
-            if (s_clickUsed || !enabled || !Input.s_guiClick.HasValue || !abs.Contains(Input.s_guiClick.Value)) return false;
+            if (!s_inputPass || s_clickUsed || !enabled || !Input.s_guiClick.HasValue || !abs.Contains(Input.s_guiClick.Value)) return false;
             s_clickUsed = true;
             return true;
         }
