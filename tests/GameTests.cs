@@ -5,7 +5,7 @@ using Xunit;
 public class GameTests
 {
     /// Boots, opens the menu, says no to any welcome and taps Start; returns once the spell screen is up.
-    static void SpellScreen(params string[] prefs)
+    internal static void SpellScreen(params string[] prefs)
     {
         Play.Fresh();
         foreach (string p in prefs) { string[] kv = p.Split('='); PlayerPrefs.SetInt(kv[0], int.Parse(kv[1])); }
@@ -19,7 +19,7 @@ public class GameTests
     }
 
     /// Clicks the centre of the first GUI item on screen drawn last frame with this style, then lets frames pass.
-    static void Tap(string style)
+    internal static void Tap(string style)
     {
         GuiItem item = GUI.LastFrame.First(g => g.Style == style && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width);
         Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
@@ -41,7 +41,7 @@ public class GameTests
     }
 
     static bool Shown(string style) { return GUI.LastFrame.Any(g => g.Style == style && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width); }
-    static NinjaWizardScript Hero { get { return GameObject.FindWithTag("NinjaWizardTag").GetComponent<NinjaWizardScript>(); } }
+    internal static NinjaWizardScript Hero { get { return GameObject.FindWithTag("NinjaWizardTag").GetComponent<NinjaWizardScript>(); } }
 
     [Fact]
     public void StartShowsTheTutorialThenTheSpellScreenAndPlayStartsWithThePickedSpells()

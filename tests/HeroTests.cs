@@ -1,0 +1,49 @@
+using UnityEngine;
+using Xunit;
+
+public class HeroTests
+{
+    static NinjaWizardScript Round()
+    {
+        GameTests.SpellScreen();
+        GameTests.Tap("BtnResume");
+        Engine.Frames(10);
+        return GameTests.Hero;
+    }
+
+    [Fact]
+    public void AHitPlaysAndReturnsToPlayAndTheShurikenSpendsNothing()
+    {
+        NinjaWizardScript hero = Round();
+        int life = NinjaWizardStats.life;
+        NinjaWizardStats.HitNinja(hero.transform.position, 10);
+        Assert.Equal(NinjaWizardStats.STATE_HIT, NinjaWizardStats.state);
+        Engine.Frames(1);
+        Assert.Equal(NinjaWizardStats.STATE_NORMAL, NinjaWizardStats.state);
+        Assert.Equal(life - 10, NinjaWizardStats.life);
+        Assert.True(hero.ninjaAnimation.IsPlaying("hit"));
+
+        string saved = string.Join(",", PlayerPrefs.All);
+        hero.StartCoroutine(hero.AnimateRanged(NinjaWizardStats.SPELL_SHURIKEN));
+        Assert.NotNull(GameObject.Find("shuriken(Clone)"));
+        Assert.Equal(saved, string.Join(",", PlayerPrefs.All));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void InTheCutSceneTheHeroWalksToTheBossAndStopsNearIt()
+    {
+        NinjaWizardScript hero = Round();
+        var boss = new GameObject("boss") { tag = "BossTag" };
+        boss.transform.position = hero.transform.position + new Vector3(0, 0, 15);
+        NinjaWizardStats.state = NinjaWizardStats.STATE_CUTSCENE;
+        Engine.Frames(2);
+        Assert.False(hero.m_isCutSceneReached);
+        Assert.True(hero.transform.forward.z > 0.9f);
+        for (int i = 0; i < 300 && !hero.m_isCutSceneReached; i++) Engine.Frame();
+        Assert.True(hero.m_isCutSceneReached);
+        float distance = (boss.transform.position - hero.transform.position).magnitude;
+        Assert.InRange(distance, 4f, 5.5f);
+        Assert.Equal(NinjaWizardStats.STATE_CUTSCENE, NinjaWizardStats.state);
+    }
+}
