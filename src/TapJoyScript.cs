@@ -20,13 +20,11 @@ public class TapJoyScript : MonoBehaviour
 	private bool m_isOff = false;
 
 	static Dictionary<string, int> ch;
-	static readonly System.Action<List<string>> s_onPurchasedItems = p_items => s_listenToThis.AddRange(p_items);
 
 	void Start()
 	{
 		s_listenToThis = new List<string>();
-		TapjoyAndroid.purchasedItemsReceivedEvent -= s_onPurchasedItems;
-		TapjoyAndroid.purchasedItemsReceivedEvent += s_onPurchasedItems;
+		TapjoyAndroid.purchasedItemsReceived = p_items => s_listenToThis.AddRange(p_items);
 
 		m_isOff = true;
 		s_state = STATE_INIT;

@@ -8,7 +8,8 @@ public static class TapjoyAndroid
     // Names of the purchased items: none, unless a test adds some.
     public static readonly List<string> purchasedItems = new List<string>();
 
-    public static event Action<List<string>> purchasedItemsReceivedEvent;
+    // Where the purchased items' names are handed on (the game's purchase listener sets it).
+    public static Action<List<string>> purchasedItemsReceived;
 
     public static void init(string appId, string secretKey, bool debug)
     {
@@ -23,7 +24,7 @@ public static class TapjoyAndroid
     // Hands on a copy of the purchased items' names.
     public static void getPurchasedItems()
     {
-        if (purchasedItemsReceivedEvent != null)
-            purchasedItemsReceivedEvent(new List<string>(purchasedItems));
+        if (purchasedItemsReceived != null)
+            purchasedItemsReceived(new List<string>(purchasedItems));
     }
 }
