@@ -161,12 +161,12 @@ public class OneTimePassScript : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// Player states 2 and 4 end this gate whether or not it was entered.
-		if (NinjaWizardStats.state == 4 || NinjaWizardStats.state == 2)
-			Destroy(this);
-
 		if (m_isEntered == false)
 			return;
+		// Player states 2 and 4 end an entered gate. Until then the state may still be the last
+		// round's, which the hero resets only once it starts after the ground.
+		if (NinjaWizardStats.state == 4 || NinjaWizardStats.state == 2)
+			Destroy(this);
 		// Waits until enemies exist before watching for zero, or the gate would open before the
 		// spawn happens.
 		if (m_spawnStarted == false)
