@@ -13,17 +13,9 @@ public class GameTests
         Play.Load("MainMenuScene");
         Engine.Frames(60);
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnStart");
+        Play.Tap("BtnStart");
         for (int i = 0; i < 300 && !GameBuilderScript.s_isDoneLoading; i++) Engine.Frame();
         Engine.Frames(3);
-    }
-
-    /// Clicks the centre of the first GUI item on screen drawn last frame with this style, then lets frames pass.
-    internal static void Tap(string style)
-    {
-        GuiItem item = GUI.LastFrame.First(g => g.Style == style && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width);
-        Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
-        Engine.Frames(2);
     }
 
     static void Hold(Vector2 at, Vector2 to, int frames)
@@ -53,18 +45,18 @@ public class GameTests
         Play.Load("MainMenuScene");
         Engine.Frames(60);
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnStart");
+        Play.Tap("BtnStart");
         Assert.Contains(GUI.LastFrame, g => g.Kind == "DrawTexture" && g.Text.StartsWith("<tutorial"));
         Engine.Frames(60);
         Assert.NotNull(GameObject.Find("border(Clone)"));
         Assert.DoesNotContain(GUI.LastFrame, g => g.Text.StartsWith("<tutorial"));
         Assert.True(Shown("BgSpells") && PauseScript.s_isPause);
 
-        Tap("IconFireQty");
-        Tap("IconHealQty");
+        Play.Tap("IconFireQty");
+        Play.Tap("IconHealQty");
         Assert.Equal(new[] { "SelectedShuriken", "SelectedFire", "SelectedHeal" },
             new[] { 1, 2, 3 }.Select(i => PlayerPrefs.GetString("SELECTED_SPELLS" + i)));
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
         Assert.False(PauseScript.s_isPause || Shown("BgSpells"));
         foreach (string b in new[] { "shurikenButtonPrefab(Clone)", "fireButtonPrefab(Clone)", "healButtonPrefab(Clone)" })
@@ -78,8 +70,8 @@ public class GameTests
     {
         string[] items = { "DD", "DA", "DM", "BF" };
         SpellScreen(items.SelectMany(i => new[] { i + "_NUM=1", "IS_" + i + "_PURCHASED=1" }).ToArray());
-        foreach (string i in items) Tap("Icon" + i + "Qty");
-        Tap("BtnResume");
+        foreach (string i in items) Play.Tap("Icon" + i + "Qty");
+        Play.Tap("BtnResume");
         Engine.Frames(10);
         Assert.Equal(2, NinjaWizardStats.damage);
         Assert.Equal(10f, Hero.attackSpeed);
@@ -97,7 +89,7 @@ public class GameTests
     public void PadMovesTheHeroTheButtonStrikesTheCameraFollowsAndDeathLoses()
     {
         SpellScreen();
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
         Vector3 start = Hero.transform.position;
         Transform cam = Camera.main.transform;
@@ -141,11 +133,11 @@ public class GameTests
     {
         SpellScreen("IS_FIRE_PURCHASED=1", "FIRE_NUM=3", "IS_ICE_PURCHASED=1", "ICE_NUM=1", "IS_HEAL_PURCHASED=1", "HEAL_NUM=1",
             "LIGHTNING_NUM=1", "WIND_NUM=1", "SWORD_NUM=1");
-        Tap("SelectedShuriken");
-        Tap("IconFireQty");
-        Tap("IconIceQty");
-        Tap("IconHealQty");
-        Tap("BtnResume");
+        Play.Tap("SelectedShuriken");
+        Play.Tap("IconFireQty");
+        Play.Tap("IconIceQty");
+        Play.Tap("IconHealQty");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
 
         TapSpell("fire");
@@ -185,10 +177,10 @@ public class GameTests
     public void PauseStopsTheRoundAndItsSoundHandResumeRestartAndHomeButtonsWork()
     {
         SpellScreen("IS_FIRE_PURCHASED=1", "FIRE_NUM=1");
-        Tap("IconFireQty");
-        Tap("BtnResume");
+        Play.Tap("IconFireQty");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
-        Tap("BtnPause");
+        Play.Tap("BtnPause");
         Assert.True(PauseScript.s_isPause);
         TimeScript clock = Camera.main.GetComponent<TimeScript>();
         float time = clock.m_sec * 100 + clock.m_mil;
@@ -198,15 +190,15 @@ public class GameTests
         Assert.Equal(time, clock.m_sec * 100 + clock.m_mil);
         Assert.Equal(at, Hero.transform.position);
 
-        Tap("BtnBgmOn");
-        Tap("BtnSfxOn");
+        Play.Tap("BtnBgmOn");
+        Play.Tap("BtnSfxOn");
         Assert.Equal(0, PlayerPrefs.GetInt("SOUND_BGM") + PlayerPrefs.GetInt("SOUND_SFX"));
-        Tap("BtnRightHand");
+        Play.Tap("BtnRightHand");
         Engine.Frames(20);
         Assert.Equal(1, PlayerPrefs.GetInt("LEFT_HAND"));
         Assert.Null(GameObject.Find("DPad(Clone)"));
         Assert.Single(Object.FindObjectsOfType(typeof(FireButtonScript)));
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
         Assert.False(PauseScript.s_isPause);
         Rect fire = GUI.LastFrame.First(g => g.Text == "<btn_fire_hit>").Rect;
@@ -215,17 +207,17 @@ public class GameTests
         Hold(pad, pad + new Vector2(0, 40), 20);
         Assert.True(Vector3.Distance(at, Hero.transform.position) > 1f);
 
-        Tap("BtnPause");
+        Play.Tap("BtnPause");
         Engine.Frames(20);
-        Tap("BtnRestart");
+        Play.Tap("BtnRestart");
         Engine.Frames(80);
         Assert.Equal(2, Device.Lines.Count(l => l == "[scene] loaded GameScene"));
         Assert.NotNull(GameObject.Find("DPadLeftHand(Clone)"));
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(30);
-        Tap("BtnPause");
+        Play.Tap("BtnPause");
         Engine.Frames(20);
-        Tap("BtnHome");
+        Play.Tap("BtnHome");
         Assert.True(Play.Printed("[scene] loaded MainMenuScene"));
         Assert.Empty(Engine.Errors);
     }
@@ -234,7 +226,7 @@ public class GameTests
     public void VictoryShowsTheResultAndKeepsTheBestTimeOnlyWhenBetter()
     {
         SpellScreen();
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(90);
         ComboScript.hitNumber = 5;
         Engine.Frames(2);
@@ -245,9 +237,9 @@ public class GameTests
         int best = PlayerPrefs.GetInt("TIME_SEC") * 100 + PlayerPrefs.GetInt("TIME_MIL");
         Assert.InRange(best, 250, 400);
 
-        Tap("BtnRestart");
+        Play.Tap("BtnRestart");
         Engine.Frames(80);
-        Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(150);
         NinjaWizardStats.state = NinjaWizardStats.STATE_WIN;
         Engine.Frames(30);

@@ -6,7 +6,7 @@ public class HeroTests
     static NinjaWizardScript Round()
     {
         GameTests.SpellScreen();
-        GameTests.Tap("BtnResume");
+        Play.Tap("BtnResume");
         Engine.Frames(10);
         return GameTests.Hero;
     }

@@ -18,15 +18,9 @@ public class LevelTests
         Play.Load("SplashScene");
         Play.Load("GameScene");
         Engine.Frames(120);
-        if (bear) Tap(GUI.LastFrame.First(g => g.Style.StartsWith("IconBFQty")));
-        Tap(GUI.LastFrame.Where(g => g.Style == "BtnResume").ElementAt(1));
+        if (bear) Play.Tap(GUI.LastFrame.First(g => g.Style.StartsWith("IconBFQty")));
+        Play.Tap(GUI.LastFrame.Where(g => g.Style == "BtnResume").ElementAt(1));
         return GameObject.FindWithTag("NinjaWizardTag").GetComponent<NinjaWizardScript>();
-    }
-
-    static void Tap(GuiItem item)
-    {
-        Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
-        Engine.Frames(2);
     }
 
     /// Holds the pad toward a point (and the strike button if asked) a frame at a time, until it is reached or `until` holds.

@@ -12,14 +12,6 @@ public class MenuTests
         Engine.Frames(frames);
     }
 
-    /// Clicks the centre of the n-th GUI item drawn last frame with this style, then lets a frame pass.
-    static void Tap(string style, int n = 0)
-    {
-        GuiItem item = GUI.LastFrame.Where(g => g.Style == style).ElementAt(n);
-        Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
-        Engine.Frames(2);
-    }
-
     static GuiItem Drawn(string style) { return GUI.LastFrame.First(g => g.Style == style); }
 
     [Fact]
@@ -76,28 +68,28 @@ public class MenuTests
         Play.Fresh();
         Menu();
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnMoreApps");
+        Play.Tap("BtnMoreApps");
         Assert.True(Play.Printed("[url] https://apps.example/store/developer?id=sample-studio"));
-        Tap("BtnSendFB");
+        Play.Tap("BtnSendFB");
         EtceteraAndroid.answerAlert(true);
         Assert.True(Play.PrintedStart("[url] mailto:feedback@apps.example?subject=Ninja%20Wizard%20Feedback&body="));
-        Tap("BtnBuyFull");
+        Play.Tap("BtnBuyFull");
         EtceteraAndroid.answerAlert(true);
         Assert.True(Play.Printed("[billing] purchase fullgame"));
         Assert.Equal(0, PlayerPrefs.GetInt("FULL_GAME"));
         Assert.False(Play.Printed("[ads] undisplayAds"));
-        Tap("BtnTw");
+        Play.Tap("BtnTw");
         Assert.True(Play.Printed("[url] http://services.example/social/twitter/index.php?msg=I just set -- : -- : --in a game of Ninja Wizard! Get it now and beat my time in busting the Fuwacha monsters!"));
 
         PlayerPrefs.SetInt("TIME_MIN", 1); PlayerPrefs.SetInt("TIME_SEC", 5); PlayerPrefs.SetInt("TIME_MIL", 30);
         Play.Relaunch();
         Menu();
         Assert.Equal("1 : 5 : 30", Drawn("LblBestTime").Text);
-        Tap("BtnFb");
+        Play.Tap("BtnFb");
         Assert.True(Play.PrintedStart("[url] http://www.facebook.com/dialog/feed?app_id="));
         Assert.Contains(Device.Lines, l => l.Contains("&name=I just set 1 : 5 : 30 on Ninja Wizard!&"));
 
-        Tap("BtnStart");
+        Play.Tap("BtnStart");
         Assert.True(Play.Printed("[scene] loaded GameScene"));
     }
 
@@ -109,12 +101,12 @@ public class MenuTests
         PlayerPrefs.SetInt("INTRO", 1);
         Menu();
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnReset");
+        Play.Tap("BtnReset");
         EtceteraAndroid.answerAlert(false);
         Engine.Frames(2);
         Assert.Equal(30, PlayerPrefs.GetInt("NINJA_TOKENS"));
 
-        Tap("BtnReset");
+        Play.Tap("BtnReset");
         Device.Lines.Clear();
         EtceteraAndroid.answerAlert(true);
         Assert.False(PlayerPrefs.HasKey("NINJA_TOKENS"));
@@ -131,11 +123,11 @@ public class MenuTests
         Play.Fresh();
         Menu();
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnOption");
+        Play.Tap("BtnOption");
         Engine.Frames(70);
-        Tap("BtnBgmOn");
-        Tap("BtnSfxOn");
-        Tap("BtnRightHand");
+        Play.Tap("BtnBgmOn");
+        Play.Tap("BtnSfxOn");
+        Play.Tap("BtnRightHand");
         Assert.Equal(0, PlayerPrefs.GetInt("SOUND_BGM"));
         Assert.Equal(0, PlayerPrefs.GetInt("SOUND_SFX"));
         Assert.Equal(1, PlayerPrefs.GetInt("LEFT_HAND"));
@@ -144,8 +136,8 @@ public class MenuTests
         Assert.False(Camera.main.audio.isPlaying);
         Assert.True(Drawn("BtnBgmOff").Rect.x > 0);
         Assert.True(Drawn("BtnBgmOn").Rect.x < 0);
-        Tap("BtnBgmOff");
-        Tap("BtnLeftHand");
+        Play.Tap("BtnBgmOff");
+        Play.Tap("BtnLeftHand");
         Assert.Equal(1, PlayerPrefs.GetInt("SOUND_BGM"));
         Assert.Equal(0, PlayerPrefs.GetInt("LEFT_HAND"));
 
@@ -154,14 +146,14 @@ public class MenuTests
         Assert.DoesNotContain(GUI.LastFrame, g => g.Style == "BtnIntro");
         Assert.True(Drawn("BtnStart").Rect.x > 0);
         // Backing out of the shop too must bring the menu back, not an empty screen.
-        Tap("BtnSpells");
+        Play.Tap("BtnSpells");
         Engine.Frames(60);
         Input.PressKey(KeyCode.Escape);
         Engine.Frames(60);
         Assert.True(Drawn("BtnStart").Rect.x > 0);
-        Tap("BtnOption");
+        Play.Tap("BtnOption");
         Engine.Frames(70);
-        Tap("BtnIntro");
+        Play.Tap("BtnIntro");
         Assert.True(Play.Printed("[scene] loaded IntroScene"));
         Assert.Empty(Engine.Errors);
     }
@@ -174,25 +166,25 @@ public class MenuTests
         PlayerPrefs.SetInt("IS_DD_PURCHASED", 1);
         Menu();
         EtceteraAndroid.answerAlert(false);
-        Tap("BtnSpells");
+        Play.Tap("BtnSpells");
         Engine.Frames(60);
-        Tap("BtnSpellHolder");
+        Play.Tap("BtnSpellHolder");
         Assert.Equal(1, PlayerPrefs.GetInt("DD_NUM"));
         Assert.Equal(7, PlayerPrefs.GetInt("NINJA_TOKENS"));
         Assert.Equal("1", Drawn("IconDDQty").Text);
         Assert.Equal("7", Drawn("BgNT").Text);
         Assert.True(GameObject.Find("MenuNinjaPrefab(Clone)").transform.FindChild("NW").animation.IsPlaying("cast"));
 
-        Tap("BtnSpellHolder");
+        Play.Tap("BtnSpellHolder");
         Device.Lines.Clear();
-        Tap("BtnSpellHolder");
+        Play.Tap("BtnSpellHolder");
         Assert.True(Play.Printed("[alert] Alert | You do not have enough Ninja Tokens. Get more? | Yes | No"));
         EtceteraAndroid.answerAlert(true);
         Assert.True(Play.Printed("[billing] token store opened"));
         Assert.Equal(2, PlayerPrefs.GetInt("DD_NUM"));
         Assert.Equal(2, PlayerPrefs.GetInt("NINJA_TOKENS"));
 
-        Tap("IconFire");
+        Play.Tap("IconFire");
         Assert.True(Play.Printed("[alert] Alert | Unlock the Fire spell? | Yes | No"));
         EtceteraAndroid.answerAlert(true);
         Assert.True(Play.Printed("[billing] purchase fire"));

@@ -29,6 +29,19 @@ static class Play
         PlayerPrefs.FilePath = prefs;
     }
 
+    /// Clicks the centre of a GUI item drawn last frame, then lets two frames pass.
+    public static void Tap(GuiItem item)
+    {
+        Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
+        Engine.Frames(2);
+    }
+
+    /// Taps the n-th item on screen drawn last frame with this style.
+    public static void Tap(string style, int n = 0)
+    {
+        Tap(GUI.LastFrame.Where(g => g.Style == style && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width).ElementAt(n));
+    }
+
     public static void Load(string scene) { Engine.LoadLevelNow(scene, false); }
     public static bool Printed(string line) { return Device.Lines.Contains(line); }
     public static bool PrintedStart(string start) { return Device.Lines.Any(l => l.StartsWith(start)); }
