@@ -70,8 +70,8 @@ namespace UnityEngine
         public int layer;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, Engine.Building) { }
-        public GameObject(string name, params Type[] components) : this(name, Engine.Building)
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
         {
             foreach (Type t in components) AddComponent(t);
         }
@@ -113,7 +113,6 @@ namespace UnityEngine
             c.m_gameObject = this;
             c.name = name;
             m_components.Add(c);
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true)) { }
             Engine.ComponentAdded(c);
             return c;
         }

@@ -117,7 +117,6 @@ namespace UnityEngine
                 s_guiClick = new Vector2(c.x, Screen.height - c.y);
             }
         }
-        internal static void EndFrame() { }
         internal static void Reset()
         {
             s_fingers.Clear(); s_keys.Clear(); s_keysNextFrame.Clear(); s_clickNextFrame = null; s_guiClick = null;
