@@ -9,9 +9,7 @@ public class GameTests
     {
         Play.Fresh();
         foreach (string p in prefs) { string[] kv = p.Split('='); PlayerPrefs.SetInt(kv[0], int.Parse(kv[1])); }
-        Play.Load("SplashScene");
-        Play.Load("MainMenuScene");
-        Engine.Frames(60);
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnStart");
         for (int i = 0; i < 300 && !GameBuilderScript.s_isDoneLoading; i++) Engine.Frame();
@@ -41,9 +39,7 @@ public class GameTests
         Play.Fresh();
         PlayerPrefs.SetInt("IS_FIRE_PURCHASED", 1);
         PlayerPrefs.SetInt("IS_HEAL_PURCHASED", 1);
-        Play.Load("SplashScene");
-        Play.Load("MainMenuScene");
-        Engine.Frames(60);
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnStart");
         Assert.Contains(GUI.LastFrame, g => g.Kind == "DrawTexture" && g.Text.StartsWith("<tutorial"));

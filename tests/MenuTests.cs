@@ -4,14 +4,6 @@ using Xunit;
 
 public class MenuTests
 {
-    /// Boots as the game does (the boot scene registers the strings), then opens the main menu.
-    static void Menu(int frames = 60)
-    {
-        Play.Load("SplashScene");
-        Play.Load("MainMenuScene");
-        Engine.Frames(frames);
-    }
-
     static GuiItem Drawn(string style) { return GUI.LastFrame.First(g => g.Style == style); }
 
     [Fact]
@@ -19,7 +11,7 @@ public class MenuTests
     {
         Play.Fresh();
         PlayerPrefs.SetInt("BF_NUM", 1);
-        Menu(1);
+        Play.Menu(1);
         Assert.Contains(GUI.LastFrame, g => g.Kind == "DrawTexture" && g.Text.StartsWith("<tutorial"));
         Assert.Contains(GUI.LastFrame, g => g.Text == "<LoadingCircleTexture>");
 
@@ -41,7 +33,7 @@ public class MenuTests
     public void FirstRunWelcomesAndTheRatingPromptComesOnceOnTheFourthCountedLaunch()
     {
         Play.Fresh();
-        Menu();
+        Play.Menu();
         Assert.True(Play.Printed("[alert] Alert | Welcome to Ninja Wizard! Would you like to see more apps from us? | Yes | No"));
         Assert.Equal(1, PlayerPrefs.GetInt("SOUND_BGM"));
         Assert.Equal(1, PlayerPrefs.GetInt("SOUND_SFX"));
@@ -52,7 +44,7 @@ public class MenuTests
         for (int launch = 1; launch <= 6; launch++)
         {
             Play.Relaunch();
-            Menu();
+            Play.Menu();
             Assert.False(Play.PrintedStart("[alert] Alert | Welcome"));
             Assert.Equal(launch == 4, Play.PrintedStart("[alert] Alert | Enjoying Ninja Wizard?"));
             Assert.True(Camera.main.audio.isPlaying);
@@ -66,7 +58,7 @@ public class MenuTests
     public void MenuButtonsOpenTheirPagesAndBuyingTheFullGameStaysUnpaid()
     {
         Play.Fresh();
-        Menu();
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnMoreApps");
         Assert.True(Play.Printed("[url] https://apps.example/store/developer?id=sample-studio"));
@@ -83,7 +75,7 @@ public class MenuTests
 
         PlayerPrefs.SetInt("TIME_MIN", 1); PlayerPrefs.SetInt("TIME_SEC", 5); PlayerPrefs.SetInt("TIME_MIL", 30);
         Play.Relaunch();
-        Menu();
+        Play.Menu();
         Assert.Equal("1 : 5 : 30", Drawn("LblBestTime").Text);
         Play.Tap("BtnFb");
         Assert.True(Play.PrintedStart("[url] http://www.facebook.com/dialog/feed?app_id="));
@@ -99,7 +91,7 @@ public class MenuTests
         Play.Fresh();
         PlayerPrefs.SetInt("NINJA_TOKENS", 30);
         PlayerPrefs.SetInt("INTRO", 1);
-        Menu();
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnReset");
         EtceteraAndroid.answerAlert(false);
@@ -121,7 +113,7 @@ public class MenuTests
     public void OptionsFlipTheirSavedValuesAndTheBackKeyLeaves()
     {
         Play.Fresh();
-        Menu();
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnOption");
         Engine.Frames(70);
@@ -164,7 +156,7 @@ public class MenuTests
         Play.Fresh();
         PlayerPrefs.SetInt("NINJA_TOKENS", 12);
         PlayerPrefs.SetInt("IS_DD_PURCHASED", 1);
-        Menu();
+        Play.Menu();
         EtceteraAndroid.answerAlert(false);
         Play.Tap("BtnSpells");
         Engine.Frames(60);

@@ -42,6 +42,14 @@ static class Play
         Tap(GUI.LastFrame.Where(g => g.Style == style && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width).ElementAt(n));
     }
 
+    /// Boots as the game does (the boot scene registers the strings), then opens the main menu.
+    public static void Menu(int frames = 60)
+    {
+        Load("SplashScene");
+        Load("MainMenuScene");
+        Engine.Frames(frames);
+    }
+
     public static void Load(string scene) { Engine.LoadLevelNow(scene, false); }
     public static bool Printed(string line) { return Device.Lines.Contains(line); }
     public static bool PrintedStart(string start) { return Device.Lines.Any(l => l.StartsWith(start)); }

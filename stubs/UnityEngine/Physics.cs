@@ -18,6 +18,8 @@ namespace UnityEngine
         {
             return min.x < o.max.x && max.x > o.min.x && min.y < o.max.y && max.y > o.min.y && min.z < o.max.z && max.z > o.min.z;
         }
+        /// Whether a point lies over or under the box, seen from above.
+        internal bool Under(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.z >= min.z && p.z <= max.z; }
         public bool Contains(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z; }
         public float SqrDistance(Vector3 p)
         {
@@ -135,7 +137,7 @@ namespace UnityEngine
             foreach (Collider s in solids)
             {
                 Bounds b = s.bounds;
-                if (me.center.x < b.min.x || me.center.x > b.max.x || me.center.z < b.min.z || me.center.z > b.max.z) continue;
+                if (!b.Under(me.center)) continue;
                 if (b.max.y > bottomBefore + stepOffset + 1e-4f || b.max.y < me.min.y - 1e-4f || b.max.y <= top) continue;
                 ground = s; top = b.max.y;
             }
@@ -194,7 +196,7 @@ namespace UnityEngine
             foreach (Collider s in Physics.Solids(own))
             {
                 Bounds b = s.bounds;
-                if (me.center.x < b.min.x || me.center.x > b.max.x || me.center.z < b.min.z || me.center.z > b.max.z) continue;
+                if (!b.Under(me.center)) continue;
                 if (me.min.y < b.max.y && me.max.y > b.max.y) { transform.position += new Vector3(0, b.max.y - me.min.y, 0); if (velocity.y < 0) velocity.y = 0; break; }
             }
         }
