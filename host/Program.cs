@@ -65,7 +65,7 @@ static class Program
             case "click": Input.Click(F(w[1]), Up(w[2])); Engine.Frame(); break;
             case "tap":
                 int n = w.Length > 2 ? int.Parse(w[2]) : 0;
-                GuiItem item = GUI.LastFrame.Where(g => g.Style == w[1]).Skip(n).FirstOrDefault();
+                GuiItem item = GUI.LastFrame.Where(g => g.Style == w[1] && g.Rect.center.x > 0 && g.Rect.center.x < Screen.width).Skip(n).FirstOrDefault();
                 if (item == null) { Console.WriteLine("? no GUI item with style " + w[1]); return; }
                 Input.Click(item.Rect.center.x, Screen.height - item.Rect.center.y);
                 Engine.Frame();

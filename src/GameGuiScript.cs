@@ -1068,12 +1068,11 @@ public class GameGuiScript : MonoBehaviour {
 			                   m_normRatioX * 1f,
 			                   m_normRatioY * 0.5f),
 			          string.Empty + m_time.m_min + " : " + m_time.m_sec + " : " + m_time.m_mil, m_hiRes ? "InGameLbl1" : "InGameLbl1Small");
-			// Leaving the result screen deducts the power-ups, then reloads a scene.
+			// Leaving the result screen reloads a scene; the power-ups were deducted when the round ended.
 			if (GUI.Button(new Rect(xPosRestart2, yPosRestart2,
 			               m_normRatioX * 1.3f, 
 			               m_normRatioY * 0.6f), 
 			               string.Empty, "BtnRestart")) {
-				SubtractSpells ();
 				m_isClick = false;
 				m_isDead = false;
 				m_isWin = false;
@@ -1083,7 +1082,6 @@ public class GameGuiScript : MonoBehaviour {
 			                           m_normRatioX * 1.3f, 
 			                           m_normRatioY * 0.6f), 
 			               string.Empty, "BtnHome")) {
-				SubtractSpells ();
 				m_isDead = false;
 				m_isWin = false;
 				m_isClick = false;

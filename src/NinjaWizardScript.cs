@@ -17,6 +17,8 @@ public class NinjaWizardScript : NinjaWizardStats
   // Indexed by melee: MELEE_SLASH, MELEE_KICK, MELEE_STAB.
   private static readonly string[] MELEE_CLIPS = new string[3]{ "slash", "kick", "stab" };
   private float m_meleeTimer;
+  // The camera's right when the stick left the centre; zero while the stick rests.
+  private Vector3 m_padRight;
 
   private void Start()
   {
@@ -60,7 +62,9 @@ public class NinjaWizardScript : NinjaWizardStats
   }
 
   /// <summary>
-  /// The pad is read relative to the camera: up moves away from it, right to its right.
+  /// The pad is read relative to the camera as it was when the stick left the centre: up moves away
+  /// from it, right to its right. The frame is kept while the stick is held, since the camera turns
+  /// with the hero.
   /// </summary>
   private void Move()
   {
@@ -68,9 +72,9 @@ public class NinjaWizardScript : NinjaWizardStats
     Vector3 move = Vector3.zero;
     if (stick != Vector2.zero)
     {
-      Vector3 right = Vector3.right;
-      if ((Object) Camera.main != (Object) null)
-        right = Camera.main.transform.right;
+      if (this.m_padRight == Vector3.zero)
+        this.m_padRight = (Object) Camera.main != (Object) null ? Camera.main.transform.right : Vector3.right;
+      Vector3 right = this.m_padRight;
       Vector3 forward = Vector3.Cross(right, Vector3.up);
       Vector3 dir = right * stick.x + forward * stick.y;
       if ((double) dir.magnitude > 1.0)
@@ -80,7 +84,10 @@ public class NinjaWizardScript : NinjaWizardStats
       this.ninjaAnimation.CrossFade("run");
     }
     else
+    {
+      this.m_padRight = Vector3.zero;
       this.ninjaAnimation.CrossFade("idle");
+    }
     move.y = GROUND_PUSH;
     this.controller.Move(move);
   }

@@ -65,7 +65,7 @@ public class GameTests
     public void PowerUpsDoubleTheHeroBringTheBearAndAreTakenOffAtTheEnd()
     {
         string[] items = { "DD", "DA", "DM", "BF" };
-        SpellScreen(items.SelectMany(i => new[] { i + "_NUM=1", "IS_" + i + "_PURCHASED=1" }).ToArray());
+        SpellScreen(items.SelectMany(i => new[] { i + "_NUM=2", "IS_" + i + "_PURCHASED=1" }).ToArray());
         foreach (string i in items) Play.Tap("Icon" + i + "Qty");
         Play.Tap("BtnResume");
         Engine.Frames(10);
@@ -76,8 +76,9 @@ public class GameTests
         Assert.NotNull(Hero.transform.FindChild("DMEffectPrefab(Clone)"));
 
         NinjaWizardStats.HitNinja(Hero.pos, 600);
-        Engine.Frames(5);
-        foreach (string i in items) Assert.Equal(0, PlayerPrefs.GetInt(i + "_NUM"));
+        Engine.Frames(30);
+        Play.Tap("BtnRestart");
+        foreach (string i in items) Assert.Equal(1, PlayerPrefs.GetInt(i + "_NUM"));
         Assert.Empty(Engine.Errors);
     }
 
@@ -89,11 +90,13 @@ public class GameTests
         Engine.Frames(30);
         Vector3 start = Hero.transform.position;
         Transform cam = Camera.main.transform;
-        Vector3 right = cam.right, forward = Vector3.Cross(cam.right, Vector3.up);
+        Vector3 right = cam.right;
         Vector2 pad = Centre("DPad(Clone)/pad");
-        Hold(pad, pad + new Vector2(40, 0), 4);
-        Assert.True(Vector3.Dot(Hero.transform.position - start, right) > 0.3f);
+        Hold(pad, pad + new Vector2(40, 0), 45);
+        // A held direction runs straight, though the camera swings behind the turned hero.
+        Assert.True(Vector3.Dot(Hero.transform.position - start, right) > 4.5f);
         start = Hero.transform.position;
+        Vector3 forward = Vector3.Cross(cam.right, Vector3.up);
         Hold(pad, pad + new Vector2(0, 40), 20);
         Assert.True(Vector3.Dot(Hero.transform.position - start, forward) > 1f);
         Assert.InRange(Vector3.Distance(cam.position, Hero.transform.position), 3f, 10f);

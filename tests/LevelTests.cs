@@ -28,12 +28,13 @@ public class LevelTests
     {
         Rect pad = GameObject.Find("pad").guiTexture.GetScreenRect(), button = GameObject.Find("button").guiTexture.GetScreenRect();
         int finger = strike ? Input.TouchDown(button.center.x, button.center.y) : -1;
+        // The hero reads a held pad in the camera's frame of the moment the finger went down.
+        Vector3 right = Camera.main.transform.right, forward = Vector3.Cross(right, Vector3.up);
         for (int i = 0; i < frames && !(until != null && until()); i++)
         {
             Vector3 d = to - GameObject.FindWithTag("NinjaWizardTag").transform.position;
             d.y = 0;
             if (until == null && d.magnitude < 0.3f) break;
-            Vector3 right = Camera.main.transform.right, forward = Vector3.Cross(right, Vector3.up);
             d = d.normalized;
             Vector2 p = pad.center + new Vector2(Vector3.Dot(d, right) * pad.width * 0.45f, Vector3.Dot(d, forward) * pad.height * 0.45f);
             if (s_pad < 0) s_pad = Input.TouchDown(p.x, p.y); else Input.TouchMove(s_pad, p.x, p.y);
@@ -47,11 +48,12 @@ public class LevelTests
 
     static EnemyScript[] Alive() { return Object.FindObjectsOfType(typeof(EnemyScript)).Cast<EnemyScript>().Where(e => e.state != CommonEnemey.STATE_DEAD).ToArray(); }
 
-    /// Strikes the nearest living enemy until none is left.
-    static void FightAll(NinjaWizardScript hero)
+    /// Strikes the nearest living enemy until none is left, casting heal when low if asked.
+    static void FightAll(NinjaWizardScript hero, bool heal = false)
     {
-        for (int n = 0; n < 20 && Alive().Length > 0; n++)
+        for (int n = 0; n < 40 && Alive().Length > 0; n++)
         {
+            if (heal && NinjaWizardStats.life < 250) hero.StartCoroutine(hero.AnimateRanged(NinjaWizardStats.SPELL_HEAL));
             EnemyScript target = Alive().OrderBy(e => (e.transform.position - hero.transform.position).sqrMagnitude).First();
             Walk(target.transform.position, 30, () => target.state == CommonEnemey.STATE_DEAD, strike: true);
         }
@@ -99,9 +101,14 @@ public class LevelTests
     [Fact]
     public void LastGateStartsTheCutSceneAndTheBossFightsDiesAndDropsAScrollThatUnlocksItsSpell()
     {
-        NinjaWizardScript hero = Round(4); // a seed on which the boss drops a scroll (1 in 5)
-        Walk(new Vector3(-42f, 4.2f, -45f), 300);
-        Walk(new Vector3(-42f, 4.2f, -3f), 400);
+        NinjaWizardScript hero = Round(15); // a seed on which the boss drops a scroll (1 in 5)
+        // The ground beside the paths is closed: bar5 is reached through the gates, each opened by its fight.
+        for (int bar = 1; bar <= 4; bar++)
+        {
+            Walk(new Vector3(-34.5f, 4.2f, bar * 10f - 48f), 300, () => Alive().Length > 0);
+            FightAll(hero, heal: true);
+            Engine.Frames(90);
+        }
         Walk(new Vector3(-34.5f, 4.2f, -3f), 300);
         EnterGate(new Vector3(-34.5f, 4.2f, 3f), "Ground4Scene");
         Assert.Equal(NinjaWizardStats.STATE_CUTSCENE, NinjaWizardStats.state);
@@ -126,6 +133,7 @@ public class LevelTests
         Assert.True(GUI.LastFrame.First(g => g.Text == "<bossLifebarGreen>").Rect.width < full.Rect.width);
         for (int n = 0; n < 10 && boss.state != (int)BossStats.STATE.DIE; n++)
         {
+            if (NinjaWizardStats.life < 250) hero.StartCoroutine(hero.AnimateRanged(NinjaWizardStats.SPELL_HEAL));
             hero.StartCoroutine(hero.AnimateRanged(NinjaWizardStats.SPELL_WIND));
             Engine.Frames(30);
         }

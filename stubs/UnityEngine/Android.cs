@@ -1,6 +1,5 @@
-// Stand-in for the Android device behind AndroidJavaClass/Object: the player activity's ads calls and java.util.Locale.
+// Stand-in for the Android device behind AndroidJavaClass/Object: the player activity's ads calls and java.util.Locale (English).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -17,13 +16,8 @@ namespace UnityEngine
 
         public T Call<T>(string method, params object[] args)
         {
-            if (m_className == "java.util.Locale")
-            {
-                CultureInfo culture = CultureInfo.CurrentCulture;
-                string lang = culture.TwoLetterISOLanguageName;
-                if (method == "getLanguage") return (T)(object)(lang == "iv" ? "en" : lang);
-                if (method == "getCountry") return (T)(object)(culture.Name.Contains("-") ? new RegionInfo(culture.Name).TwoLetterISORegionName : "");
-            }
+            // The device is set to English, the one language whose strings ship (Resources/localization/EN).
+            if (m_className == "java.util.Locale" && method == "getLanguage") return (T)(object)"en";
             return default(T);
         }
 

@@ -110,7 +110,7 @@ namespace UnityEngine
             return isGrounded;
         }
 
-        /// Moves by the motion, stopped by solid colliders it did not touch before, and stands on the top of the ground below.
+        /// Moves by the motion, stopped by solid colliders it did not touch before (sliding round other controllers), and stands on the top of the ground below.
         public CollisionFlags Move(Vector3 motion)
         {
             Vector3 start = transform.position;
@@ -120,14 +120,23 @@ namespace UnityEngine
             Collider[] solids = Physics.Solids(this).ToArray();
             float bottomBefore = bounds.min.y;
 
-            foreach (Vector3 step in new[] { new Vector3(motion.x, 0, 0), new Vector3(0, 0, motion.z) })
+            foreach (Vector3 axisStep in new[] { new Vector3(motion.x, 0, 0), new Vector3(0, 0, motion.z) })
             {
-                if (step.sqrMagnitude == 0) continue;
-                Bounds before = bounds;
-                transform.position += step;
-                Bounds after = bounds;
-                Collider wall = solids.FirstOrDefault(s => { Bounds b = s.bounds; return b.max.y > bottomBefore + stepOffset && after.Intersects(b) && !before.Intersects(b); });
-                if (wall != null) { transform.position -= step; collisionFlags |= CollisionFlags.Sides; hits.Add(new KeyValuePair<Collider, Vector3>(wall, -step.normalized)); }
+                Vector3 step = axisStep;
+                for (int slide = 0; slide < 2 && step.sqrMagnitude > 0; slide++)
+                {
+                    Bounds before = bounds;
+                    transform.position += step;
+                    Bounds after = bounds;
+                    Collider wall = solids.FirstOrDefault(s => { Bounds b = s.bounds; return b.max.y > bottomBefore + stepOffset && after.Intersects(b) && !before.Intersects(b); });
+                    if (wall == null) break;
+                    transform.position -= step; collisionFlags |= CollisionFlags.Sides; hits.Add(new KeyValuePair<Collider, Vector3>(wall, -step.normalized));
+                    // Controllers are round and slide past each other: what the step runs along the other's rim goes across.
+                    if (slide > 0 || !(wall is CharacterController)) break;
+                    Vector3 across = step.x != 0 ? Vector3.forward : Vector3.right, away = before.center - wall.bounds.center;
+                    Vector3 rim = new Vector3(-away.z, 0, away.x).normalized;
+                    step = across * (Vector3.Dot(step, rim) * Vector3.Dot(rim, across));
+                }
             }
 
             transform.position += new Vector3(0, motion.y, 0);
