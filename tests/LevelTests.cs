@@ -101,7 +101,7 @@ public class LevelTests
     [Fact]
     public void LastGateStartsTheCutSceneAndTheBossFightsDiesAndDropsAScrollThatUnlocksItsSpell()
     {
-        NinjaWizardScript hero = Round(15); // a seed on which the boss drops a scroll (1 in 5)
+        NinjaWizardScript hero = Round(14); // a seed on which the boss drops a scroll (1 in 5)
         // The ground beside the paths is closed: bar5 is reached through the gates, each opened by its fight.
         for (int bar = 1; bar <= 4; bar++)
         {
@@ -155,7 +155,7 @@ public class LevelTests
     [Fact]
     public void BearBroughtByBearFoodFollowsFightsBesideTheHeroAndIsKnockedBackByAHardHit()
     {
-        NinjaWizardScript hero = Round(6, bear: true); // a seed on which the bear's eye laser (1 in 300 a step) comes in this fight
+        NinjaWizardScript hero = Round(8, bear: true); // a seed on which the bear's eye laser (1 in 300 a step) comes in this fight
         PolarBearScript bear = hero.polarBear;
         Assert.Equal("polarbear(Clone)", bear.name);
         EnterGate(new Vector3(-34.5f, 4.2f, -38f), "Ground1Scene");

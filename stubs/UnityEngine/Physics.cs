@@ -131,11 +131,14 @@ namespace UnityEngine
                     Collider wall = solids.FirstOrDefault(s => { Bounds b = s.bounds; return b.max.y > bottomBefore + stepOffset && after.Intersects(b) && !before.Intersects(b); });
                     if (wall == null) break;
                     transform.position -= step; collisionFlags |= CollisionFlags.Sides; hits.Add(new KeyValuePair<Collider, Vector3>(wall, -step.normalized));
-                    // Controllers are round and slide past each other: what the step runs along the other's rim goes across.
+                    // Controllers are round and slide past each other: what the step runs along the other's rim goes across,
+                    // and at least a quarter of the step, so that one walking straight at another still gets round it.
                     if (slide > 0 || !(wall is CharacterController)) break;
                     Vector3 across = step.x != 0 ? Vector3.forward : Vector3.right, away = before.center - wall.bounds.center;
                     Vector3 rim = new Vector3(-away.z, 0, away.x).normalized;
-                    step = across * (Vector3.Dot(step, rim) * Vector3.Dot(rim, across));
+                    float run = Vector3.Dot(step, rim) * Vector3.Dot(rim, across), least = 0.25f * step.magnitude;
+                    if (Mathf.Abs(run) < least) run = run < 0 || (run == 0 && Vector3.Dot(away, across) < 0) ? -least : least;
+                    step = across * run;
                 }
             }
 
