@@ -216,6 +216,7 @@ public class BossScript : BossStats {
 							myRand = 80;
 							break;
 						case 3: //punch quick
+						case 6: // 3 plus the low-health 3 is the quick punch too
 							float[] atkTime3 = new float[]{0.4f};
 							GameObject tempBox8 = Instantiate(Resources.Load("prefabs/bear/effects/BearMaulEffectPrefab")) as GameObject;										
 							tempBox8.transform.parent = this.transform;

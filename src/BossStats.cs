@@ -189,9 +189,9 @@ public class BossStats : CommonEnemey
 	
     public void HitMe( int p_type )
     {
-		// A boss already below zero life only goes back to DIE, so a late hit never drops loot or
-		// replays the death a second time.
-		if(life < 0) {
+		// A boss already at or below zero life only goes back to DIE, so a late hit never drops
+		// loot or replays the death a second time.
+		if(life <= 0) {
 			state = (int)STATE.DIE;
 			return;
 		}
@@ -303,9 +303,9 @@ public class BossStats : CommonEnemey
 		fadeTimer = 0;
 		opacity = 0;
 		opacityUp = false;
-        // The check is below zero, so exactly zero life survives the hit. Death work runs once
-        // here: destroy after 2.5 s, the victory call on the wizard, loot, and the fade.
-        if(life < 0){
+        // Zero life or less is death. Death work runs once here: destroy after 2.5 s, the victory
+        // call on the wizard, loot, and the fade.
+        if(life <= 0){
 			isDeadPlay = true; myAnimation.Play("death"); BroadcastMessage("SetShader"); Destroy(gameObject, 2.5f); 
 			BroadcastMessage("SetShader"); 
 			fadeTimer = 0;

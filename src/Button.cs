@@ -77,9 +77,8 @@ public class Button : CommonControllsScript
         return;
       }
     }
-    // GetMouseButtonDown is true only on the press frame, so a mouse click counts as pressed for
-    // one frame.
-    if (Input.GetMouseButtonDown(0))
+    // The mouse counts for as long as it is held on the button, as a touch does.
+    if (Input.GetMouseButton(0))
     {
       if (this.guiController.HitTest(Input.mousePosition))
       {
@@ -93,8 +92,8 @@ public class Button : CommonControllsScript
         return;
       }
     }
-    else
-      this.Reset();
+    // Releasing the mouse, or holding it off the button, restores the normal picture.
+    this.Reset();
     Button.s_isPressed = false;
   }
 }

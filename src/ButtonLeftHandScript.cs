@@ -64,7 +64,8 @@ public class ButtonLeftHandScript : CommonControllsScript {
 			}
 		}
 		
-		if( Input.GetMouseButtonDown(0)) {
+		// The mouse counts for as long as it is held on the button, as a touch does.
+		if( Input.GetMouseButton(0)) {
 			if( guiController.HitTest( Input.mousePosition )) {
 				m_isSetTexture2 = false;
 				if (!m_isSetTexture) {
@@ -74,11 +75,9 @@ public class ButtonLeftHandScript : CommonControllsScript {
 				s_isPressed = true;
 				return;
 			}
-		} else {
-			// Releasing the mouse restores the normal picture; a mouse down off the button does
-			// not.
-			Reset();
 		}
+		// Releasing the mouse, or holding it off the button, restores the normal picture.
+		Reset();
 		
 		s_isPressed = false;
 	}

@@ -109,8 +109,9 @@ public class CooldownScript : MonoBehaviour
 		else
 		{
 			// Half rate against a threshold of 0.4 means the button appears about 0.8 s after play
-			// resumes.
-			m_timer += Time.deltaTime * 0.5f;
+			// resumes. The timer steps once a frame, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				m_timer += Time.deltaTime * 0.5f;
 			if (m_timer >= 0.4f)
 			{
 				//Grey spell

@@ -76,9 +76,10 @@ public class DamageScript : MonoBehaviour {
 			m_rectSkinShadow = new Rect(screenPos2.x+8, m_targetY - 2, 80, 70);
 			m_rectSkin = new Rect(screenPos2.x+10, m_targetY, 120, 120);
 			
-			// This grows on every OnGUI call. Alpha stays at 1 or above until the value passes 50
-			// and reaches 0 at 57.
-			m_getHitEffect += Time.deltaTime * 30f;
+			// This grows once a frame, on the repaint. Alpha stays at 1 or above until the value
+			// passes 50 and reaches 0 at 57.
+			if (Event.current.type == EventType.Repaint)
+				m_getHitEffect += Time.deltaTime * 30f;
 			
 			GUI.color = new Color(1f, 1f, 1f, 1f - ((m_getHitEffect - 50f)/7f));
 

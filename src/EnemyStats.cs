@@ -310,12 +310,13 @@ public class EnemyStats : CommonEnemey {
 		opacityUp = false;
 
 		//check if dead
-		if(life < 0)
+		if(life <= 0)
 		{
 			isDeadPlay = true;
 			myAnimation.Play("death");
 			BroadcastMessage("SetShader");
-			Destroy(this.gameObject, 2.5f);
+			// A fire death burns for 3 s before its death animation and fade, so it stays 3 s longer.
+			Destroy(this.gameObject, p_type == HIT_TYPE_FIRE ? 5.5f : 2.5f);
 			BroadcastMessage("SetShader");
 			fadeTimer = 0;
 			opacity = 0;
@@ -373,8 +374,8 @@ public class EnemyStats : CommonEnemey {
 
 	/// <summary>
 	/// Re-picks the target and state each fixed step. It stops for good once dead or when the
-	/// player state is 2. The bear branch compares dist, the player distance, beyond its first
-	/// test, so those later arms never fire while dist &gt; 4.
+	/// player state is 2. With the player more than 4 away, the bear branch compares dist3, the
+	/// bear distance.
 	/// </summary>
 	public IEnumerator DistanceCheck() {
 		float dist;
@@ -391,9 +392,9 @@ public class EnemyStats : CommonEnemey {
 				Vector2 bearV3 = new Vector2(ninjawizard.polarBear.pos.x, ninjawizard.polarBear.pos.z);
 				float dist3 = Vector2.Distance(myV3, bearV3);
 				if(dist3 > 3.5f && dist3 < 5.0f) { isAttakingBear = true; state = STATE_ENGAGE; }
-				else if(dist <= 3.0f) { isAttakingBear = true; state = STATE_ATTACK; }
-				else if(dist > 3.0f && dist < 3.5f) { isAttakingBear = true; }
-				else if(dist > 3.5f && dist < 20.0f) { isAttakingBear = true; }
+				else if(dist3 <= 3.0f) { isAttakingBear = true; state = STATE_ATTACK; }
+				else if(dist3 > 3.0f && dist3 < 3.5f) { isAttakingBear = true; }
+				else if(dist3 > 3.5f && dist3 < 20.0f) { isAttakingBear = true; }
 			}
 			
 			yield return new WaitForFixedUpdate();

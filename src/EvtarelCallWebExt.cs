@@ -15,6 +15,8 @@ public class EvtarelCallWebExt : MonoBehaviour
     {
         id = p_id;
         m_isRequestProcessed = false;
+        // Starts the request now unless an earlier one is still running; queued, it has no handle yet.
+        LateUpdate();
         return m_www;
     }
     IEnumerator CallWebIE()

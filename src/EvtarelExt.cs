@@ -87,9 +87,15 @@ public class EvtarelExt : EvtarelValuesExt
                 using (var actObject = actClass.CallStatic<AndroidJavaObject> ("getDefault"))
                 {
                     s = actObject.Call<string>("getLanguage");
-                    if (s.CompareTo("zh") == 0)
+                    // Only mainland China has its own table; other Chinese locales read "zh".
+                    if (s.CompareTo("zh") == 0 && actObject.Call<string>("getCountry").CompareTo("CN") == 0)
                     {
-                        s = s + "_" + actObject.Call<string>("getCountry");
+                        s = s + "_CN";
+                    }
+                    // The platform reports Hebrew by its legacy code "iw".
+                    else if (s.CompareTo("iw") == 0)
+                    {
+                        s = "he";
                     }
                 }
             }
@@ -278,9 +284,9 @@ public class EvtarelExt : EvtarelValuesExt
                         return CheckIfLocalExists(m_values.en, id);
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                return e;
+                return null;
             }
         }
     }
@@ -441,13 +447,13 @@ public class EvtarelExt : EvtarelValuesExt
 			
             apiurl = "http://www.facebook.com/dialog/feed?";
 			
-            apiurl = apiurl + "app_id=" + p_facebookId + "&";
-            apiurl = apiurl + "link=" + p_link + "&";
-            apiurl = apiurl + "picture=" + p_pictureurl + "&";
-            apiurl = apiurl + "name=" + p_name + "&";
-            apiurl = apiurl + "caption=" + p_caption + "&";
-            apiurl = apiurl + "description=" + p_description + "&";
-            apiurl = apiurl + "redirect_uri=" + p_redirect;
+            apiurl = apiurl + "app_id=" + Uri.EscapeDataString(p_facebookId) + "&";
+            apiurl = apiurl + "link=" + Uri.EscapeDataString(p_link) + "&";
+            apiurl = apiurl + "picture=" + Uri.EscapeDataString(p_pictureurl) + "&";
+            apiurl = apiurl + "name=" + Uri.EscapeDataString(p_name) + "&";
+            apiurl = apiurl + "caption=" + Uri.EscapeDataString(p_caption) + "&";
+            apiurl = apiurl + "description=" + Uri.EscapeDataString(p_description) + "&";
+            apiurl = apiurl + "redirect_uri=" + Uri.EscapeDataString(p_redirect);
 			
             Application.OpenURL(apiurl);
         }
@@ -460,7 +466,8 @@ public class EvtarelExt : EvtarelValuesExt
 
             apiurl = apiurl + "client_id=" + p_facebookId;
             apiurl += "&redirect_uri=http://services.example/social/facebook/fallback.php";
-            apiurl = apiurl + "&state=" + SystemInfo.deviceUniqueIdentifier + ";" + p_appid + ";" + p_facebookId + ";" + p_facebookSecret;
+            // The app secret stays on the device: the services look it up by the app id in the state.
+            apiurl = apiurl + "&state=" + SystemInfo.deviceUniqueIdentifier + ";" + p_appid + ";" + p_facebookId;
 
             Application.OpenURL(apiurl);
         }
@@ -528,6 +535,9 @@ public class EvtarelExt : EvtarelValuesExt
                 GUILayout.EndVertical();
                 if(GUILayout.Button("Play"))
                 {
+                    GUILayout.EndHorizontal();
+                    GUILayout.EndScrollView();
+                    GUILayout.EndArea();
                     return i;
                 }
                 GUILayout.EndHorizontal();
@@ -597,7 +607,7 @@ public class EvtarelExt : EvtarelValuesExt
 			
             apiurl = "http://services.example/social/twitter/index.php?";
 			
-            apiurl = apiurl + "msg=" + p_msg;
+            apiurl = apiurl + "msg=" + Uri.EscapeDataString(p_msg);
 			
             Application.OpenURL(apiurl);
         }

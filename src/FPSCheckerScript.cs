@@ -47,7 +47,7 @@ public class FPSCheckerScript : MonoBehaviour
 		timeleft -= Time.deltaTime;
 		// Scaling by timeScale makes paused frames add zero; a 0.02 s frame at normal speed adds
 		// 50.
-		accum += Time.timeScale/Time.deltaTime;
+		accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
 		frames += 1;
 		
 		// Interval ended - update GUI text and start new interval

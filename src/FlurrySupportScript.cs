@@ -19,7 +19,7 @@ public class FlurrySupportScript : MonoBehaviour
     /// </summary>
     void Start()
     {
-        // isOff is set true here and never cleared, so the FixedUpdate branch does not run.
+        // isOff is cleared on pause, so FixedUpdate starts a new session once the app runs again.
         isOff = true;
         FlurryManager.InitFlurry();
     }
@@ -63,6 +63,7 @@ public class FlurrySupportScript : MonoBehaviour
         FlurryAndroid.onEndSession();
         // UPDATE SESION
         FlurryManager.isSessionStart = false;
+        isOff = false;
     }
 
     #endregion // IMPLEMENTATION

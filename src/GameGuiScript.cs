@@ -1837,6 +1837,7 @@ public class GameGuiScript : MonoBehaviour {
 		Destroy(m_tweenObjLose);
 		Destroy(m_tweenObjTopCover);
 		Destroy(m_tweenObjBottomCover);
+		Destroy(m_tweenObjResultBg);
 		Destroy(m_tweenObjLblSpell);
 		Destroy(m_tweenObjBtnPlay);
 		Destroy(m_tweenObjLblSpellDDIcon);

@@ -65,8 +65,9 @@ public class HealthBarScript : MonoBehaviour
 		else
 		{
 			// Half of real time, so the bar shows about 0.2 s after it is allowed; a pause or
-			// states 2, 4 and 5 reset it.
-			m_duration += Time.deltaTime * 0.5f;
+			// states 2, 4 and 5 reset it. It steps once a frame, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				m_duration += Time.deltaTime * 0.5f;
 			if (m_duration >= 0.1f)
 			{
 				// Health goes first so the empty frame is drawn over it.

@@ -248,7 +248,9 @@ public class InGameSpellsScript : CooldownScript
 		}
 		else
 		{
-			m_timer += Time.deltaTime * 0.5f;
+			// The timer steps once a frame, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				m_timer += Time.deltaTime * 0.5f;
 			// Input is accepted only once the button is visible, the same 0.8 s delay used by the
 			// drawing in the base class.
 			if (m_timer >= 0.4f)

@@ -64,7 +64,9 @@ public class NinjaHealthBarScript : MonoBehaviour
 		}
 		else
 		{
-			m_duration += 0.5f * Time.deltaTime;
+			// The delay steps once a frame, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				m_duration += 0.5f * Time.deltaTime;
 			
 			if (m_duration >= 0.4f)
 			{

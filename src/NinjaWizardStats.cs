@@ -234,6 +234,8 @@ public class NinjaWizardStats : MonoBehaviour
     NinjaWizardStats.life = this.maxLife;
     this.isBearCam = false;
     NinjaWizardStats.state = 0;
+    // A scroll picked up in an earlier round does not win this one.
+    ScrollScript.s_isPickedUp = false;
   }
 
   public static void HitNinja(Vector3 p_pos, int p_damage)
@@ -258,10 +260,8 @@ public class NinjaWizardStats : MonoBehaviour
       ((Behaviour) this.headController).enabled = false;
       this.ninjaAnimation.Play("victory");
     }
-    else
-      NinjaWizardStats.state = 0;
     // Restarts itself every fixed step, so the win check repeats for as long as this object lives,
-    // even after winning.
+    // even after winning. Until the win it leaves the hero's state (hit, dead) as it is.
     this.StartCoroutine(this.PlayVictoly());
   }
 }

@@ -20,6 +20,9 @@ public class OneTimePassScript : MonoBehaviour
 
 	public void SetCollider()
 	{
+		// A bar already walled (bar5 also gets its own broadcast) stays where it is.
+		if (!collider.isTrigger)
+			return;
 		var l_cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
 		l_cube.transform.parent = transform;
 		l_cube.transform.localScale = Vector3.one;

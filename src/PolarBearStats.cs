@@ -88,7 +88,8 @@ public class PolarBearStats : MonoBehaviour
 			break;
 		}
 		polarBearAnimation.Play(animS);
-		if( isKnockback ) StartCoroutine( KnockBack() );
+		// A knockback already running is stopped first, so its end does not cut the new one short.
+		if( isKnockback ) { StopCoroutine( "KnockBack" ); StartCoroutine( "KnockBack" ); }
 
 		yield return new WaitForFixedUpdate(); 
 	}

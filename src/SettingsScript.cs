@@ -72,8 +72,7 @@ public class SettingsScript : MonoBehaviour
 	void Awake()
     {
         m_isBestT = false;
-        // The defaults of TRUE set here are overwritten straight away by LoadSettings, which reads
-        // missing keys as 0.
+        // LoadSettings reads missing keys as 0, then puts back the defaults of TRUE for the hands.
         InitSettingsProperties();
         LoadSettings();
     }
@@ -82,6 +81,7 @@ public class SettingsScript : MonoBehaviour
     {
         // LOAD PREVIOUSLY SAVED SETTINGS
         m_settingsAppProps = SaveSettingsScript.RestoreSettingsApp();
+        InitSettingsProperties();
     }
     
     /// <summary>
@@ -95,7 +95,7 @@ public class SettingsScript : MonoBehaviour
         m_milli = PlayerPrefs.GetInt("TIME_MIL");
 
         // If all three parts are 0 no time has been recorded, so the share text shows dashes.
-        // m_isBestT is never reset, so once set it stays true for this object.
+        m_isBestT = false;
         if (PlayerPrefs.GetInt("TIME_MIN") == 0 && PlayerPrefs.GetInt("TIME_SEC") == 0 && PlayerPrefs.GetInt("TIME_MIL") == 0)
         {
             m_isBestT = true;

@@ -42,8 +42,9 @@ public class ShurikenHitScript : MonoBehaviour {
 					EnemyStats e = c.gameObject.GetComponent(typeof(EnemyStats)) as EnemyStats;
 					e.HitMe(7);
 					Destroy(gameObject);
-					
-					break;
+					// The destroy is deferred: the star stops here so it hits no one else.
+					enabled = false;
+					return;
 			}				
 			case "boss":
 			{
@@ -55,7 +56,8 @@ public class ShurikenHitScript : MonoBehaviour {
 						bs.HitMe(7);
 					}
 					Destroy(gameObject);
-					break;
+					enabled = false;
+					return;
 			}
 				
 				

@@ -195,7 +195,8 @@ public class SmoothFollow : MonoBehaviour
 
   private void OnGUI()
   {
-    if (this.m_CurrentScreenOverlayColor != this.m_TargetScreenOverlayColor)
+    // The fade steps once a frame, on the repaint; OnGUI also runs for input events.
+    if (this.m_CurrentScreenOverlayColor != this.m_TargetScreenOverlayColor && Event.current.type == EventType.Repaint)
     {
       // Snaps to the target once the remaining alpha gap is smaller than one frame's step. Only
       // alpha is compared. For example, black to clear over 3.5 s changes alpha by about -0.29 per

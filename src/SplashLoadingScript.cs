@@ -200,6 +200,8 @@ public class SplashLoadingScript : MonoBehaviour
                     }
                            
                     m_isLoad = false;
+                    // The loading state keeps the animation going without starting another load.
+                    CurrentState = State.Loading;
                 }
                 if (!m_asyncOperation.isDone)
                        {

@@ -159,9 +159,15 @@ public class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResource
              using (var actObject = actClass.CallStatic<AndroidJavaObject> ("getDefault"))
              {
                  s = actObject.Call<string>("getLanguage");
-                 if (s.CompareTo("zh") == 0)
+                 // Only mainland China has its own strings; other Chinese locales read ZH.
+                 if (s.CompareTo("zh") == 0 && actObject.Call<string>("getCountry").CompareTo("CN") == 0)
                  {
-                     s = s + "_" + actObject.Call<string>("getCountry");
+                     s = s + "_CN";
+                 }
+                 // The platform reports Hebrew by its legacy code "iw".
+                 else if (s.CompareTo("iw") == 0)
+                 {
+                     s = "he";
                  }
              }
         }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -88,5 +89,8 @@ public class BootTests
         Engine.Frames(1);
         Engine.ApplicationPause(true);
         Assert.True(Play.Printed("[analytics] session end"));
+        Engine.ApplicationPause(false);
+        Engine.Frames(1);
+        Assert.Equal(2, Device.Lines.Count(l => l == "[analytics] session start"));
     }
 }

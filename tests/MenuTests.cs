@@ -71,15 +71,19 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("FULL_GAME"));
         Assert.False(Play.Printed("[ads] undisplayAds"));
         Play.Tap("BtnTw");
-        Assert.True(Play.Printed("[url] http://services.example/social/twitter/index.php?msg=I just set -- : -- : --in a game of Ninja Wizard! Get it now and beat my time in busting the Fuwacha monsters!"));
+        Assert.True(Play.Printed("[url] http://services.example/social/twitter/index.php?msg=I%20just%20set%20--%20%3A%20--%20%3A%20--in%20a%20game%20of%20Ninja%20Wizard%21%20"
+            + "Get%20it%20now%20and%20beat%20my%20time%20in%20busting%20the%20Fuwacha%20monsters%21"));
 
+        // A time recorded since the last share is shared the next time.
         PlayerPrefs.SetInt("TIME_MIN", 1); PlayerPrefs.SetInt("TIME_SEC", 5); PlayerPrefs.SetInt("TIME_MIL", 30);
+        Play.Tap("BtnTw");
+        Assert.True(Play.PrintedStart("[url] http://services.example/social/twitter/index.php?msg=I%20just%20set%201%20%3A%205%20%3A%2030in%20a%20game"));
         Play.Relaunch();
         Play.Menu();
         Assert.Equal("1 : 5 : 30", Drawn("LblBestTime").Text);
         Play.Tap("BtnFb");
         Assert.True(Play.PrintedStart("[url] http://www.facebook.com/dialog/feed?app_id="));
-        Assert.Contains(Device.Lines, l => l.Contains("&name=I just set 1 : 5 : 30 on Ninja Wizard!&"));
+        Assert.Contains(Device.Lines, l => l.Contains("&name=I%20just%20set%201%20%3A%205%20%3A%2030%20on%20Ninja%20Wizard%21&"));
 
         Play.Tap("BtnStart");
         Assert.True(Play.Printed("[scene] loaded GameScene"));

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,35 @@ public class SavedDataTests
         EvtarelExt.Localization.ResetLocale();
         Assert.Null(EvtarelExt.Localization.GetValue(3));
         Assert.Throws<System.InvalidCastException>(() => EvtarelExt.Localization.GetValue("3"));
+    }
+
+    /// The platform names Hebrew by its legacy code iw, and Chinese outside mainland China by zh with its own country.
+    [Fact]
+    public void StringsFollowTheDeviceLanguageByItsLegacyCodeAndChineseOutsideChinaReadsZh()
+    {
+        Play.Fresh();
+        string root = Path.Combine(Path.GetTempPath(), "nw-test-" + System.Guid.NewGuid().ToString("N"));
+        foreach (string language in new[] { "EN", "HE", "ZH", "ZH_CN" })
+        {
+            Directory.CreateDirectory(Path.Combine(root, "localization", language));
+            File.WriteAllText(Path.Combine(root, "localization", language, "strings"), language + "\u0001");
+        }
+        Resources.Root = root;
+        try
+        {
+            new GameObject("strings").AddComponent<_ILocalizedResource_Impl>();
+            foreach (var (language, country, strings) in new[] { ("iw", "IL", "HE"), ("zh", "TW", "ZH"), ("zh", "CN", "ZH_CN") })
+            {
+                Device.Language = language;
+                Device.Country = country;
+                Assert.Equal(strings, LocalizedResource.GetString(_ILocalizedResource_Impl.LANGUAGE));
+            }
+        }
+        finally
+        {
+            Resources.Root = null;
+            Device.Language = "en";
+            Device.Country = "US";
+        }
     }
 }

@@ -63,6 +63,17 @@ public class WebTests : IDisposable
         Assert.Equal("OK", Reply(4));
         EvtarelExt.WebRequests.GetVirtualGoods(5, 9);
         Assert.Equal("2,5", Reply(5));
+
+        // With no request running, CallWeb hands back the request it started.
+        EvtarelCallWebExt call = Camera.main.gameObject.AddComponent<EvtarelCallWebExt>();
+        call.url = "http://services.example/unity3d/debug/virtualgoods/download.php";
+        call.wwwForm = new WWWForm();
+        call.wwwForm.AddField("sid", "9");
+        call.wwwForm.AddField("phoneid", SystemInfo.deviceUniqueIdentifier);
+        WWW www = call.CallWeb(6);
+        Assert.NotNull(www);
+        Assert.Equal("2,5", Reply(6));
+        Assert.Equal("2,5", www.text);
     }
 
     [Fact]
@@ -94,19 +105,33 @@ public class WebTests : IDisposable
         FramesUntil(() => core.facebookData.Count == 2 && core.facebookData.All(d => d.fbname != "loading"));
         Assert.Equal(new[] { "Ann", "Bob" }, core.facebookData.Select(d => d.fbname));
         Assert.Empty(Engine.Errors);
+
+        // Play on a row closes the list's layout groups before it answers the row.
+        ChallengeList list = Camera.main.gameObject.AddComponent<ChallengeList>();
+        Engine.Frame();
+        Play.Tap(GUI.LastFrame.Where(g => g.Text == "Play").ElementAt(1));
+        Assert.Equal(1, list.chosen);
+        Assert.False(Play.PrintedStart("[log] error: GUI Error"));
+    }
+
+    class ChallengeList : MonoBehaviour
+    {
+        public int chosen = -1;
+        void OnGUI() { int row = EvtarelExt.Social.ChallengeFriendsUI(7, GetComponent<EvtarelFacebookFriendsCoreExt>().facebookData); if (row >= 0) chosen = row; }
     }
 
     [Fact]
     public void LoginAndSharesOpenTheirAddresses()
     {
         EvtarelExt.Social.LoginFacebook(7, "fb1", "secret");
-        EvtarelExt.Social.ShareFacebook("name", "link", "cap", "desc", "pic", "fb1", "back");
-        EvtarelExt.Social.ShareTwitter("hello");
+        EvtarelExt.Social.ShareFacebook("my time: 1 : 5 & #2", "link", "cap", "desc", "pic", "fb1", "back");
+        EvtarelExt.Social.ShareTwitter("hello & #1");
 
         Assert.True(Play.Printed("[url] http://www.facebook.com/dialog/oauth/?client_id=fb1&redirect_uri=http://services.example/social/facebook/fallback.php&state="
-            + SystemInfo.deviceUniqueIdentifier + ";7;fb1;secret"));
-        Assert.True(Play.PrintedStart("[url] http://www.facebook.com/dialog/feed?app_id=fb1&link=link&"));
-        Assert.True(Play.Printed("[url] http://services.example/social/twitter/index.php?msg=hello"));
+            + SystemInfo.deviceUniqueIdentifier + ";7;fb1"));
+        Assert.DoesNotContain(Device.Lines, l => l.Contains("secret"));
+        Assert.True(Play.Printed("[url] http://www.facebook.com/dialog/feed?app_id=fb1&link=link&picture=pic&name=my%20time%3A%201%20%3A%205%20%26%20%232&caption=cap&description=desc&redirect_uri=back"));
+        Assert.True(Play.Printed("[url] http://services.example/social/twitter/index.php?msg=hello%20%26%20%231"));
     }
 
     [Fact]

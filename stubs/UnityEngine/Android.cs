@@ -1,4 +1,4 @@
-// Stand-in for the Android device behind AndroidJavaClass/Object: the player activity's ads calls and java.util.Locale (English).
+// Stand-in for the Android device behind AndroidJavaClass/Object: the player activity's ads calls and java.util.Locale (Device.Language, Device.Country).
 using System;
 
 namespace UnityEngine
@@ -16,8 +16,8 @@ namespace UnityEngine
 
         public T Call<T>(string method, params object[] args)
         {
-            // The device is set to English, the one language whose strings ship (Resources/localization/EN).
-            if (m_className == "java.util.Locale" && method == "getLanguage") return (T)(object)"en";
+            if (m_className == "java.util.Locale" && method == "getLanguage") return (T)(object)Device.Language;
+            if (m_className == "java.util.Locale" && method == "getCountry") return (T)(object)Device.Country;
             return default(T);
         }
 

@@ -8,6 +8,8 @@ namespace UnityEngine
     {
         public static readonly List<string> Lines = new List<string>();
         public static bool Echo = true;
+        /// The device's locale as java.util.Locale gives it: English, the one language whose strings ship, unless a test sets another.
+        public static string Language = "en", Country = "US";
 
         public static void Print(string kind, string text)
         {

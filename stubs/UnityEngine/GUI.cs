@@ -7,6 +7,9 @@ namespace UnityEngine
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum EventType { MouseUp, Repaint }
+    /// The GUI event OnGUI is answering: the click of the input pass, or the repaint.
+    public class Event { public EventType type = EventType.Repaint; public static Event current = new Event(); }
 
     public class RectOffset { public int left, right, top, bottom; }
     public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
@@ -79,8 +82,10 @@ namespace UnityEngine
         public static int depth;
         public static bool enabled = true, changed;
 
-        internal static void BeginFrame(bool input) { s_items.Clear(); s_clickUsed = false; s_inputPass = input; }
+        internal static void BeginFrame(bool input) { s_items.Clear(); s_clickUsed = false; s_inputPass = input; Event.current.type = input ? EventType.MouseUp : EventType.Repaint; }
         internal static void BeginBehaviour() { s_groups.Clear(); s_skin = null; color = Color.white; depth = 0; enabled = true; GUILayout.Reset(); }
+        /// As in the engine, an OnGUI that leaves a group or area open logs an error.
+        internal static void EndBehaviour() { if (s_groups.Count > 0) Debug.LogError("GUI Error: You are pushing more GUIClips than you are popping. Make sure they are balanced"); }
         internal static void EndFrame() { LastFrame = s_items.ToList(); }
         internal static void Reset() { s_items.Clear(); LastFrame = new List<GuiItem>(); }
 

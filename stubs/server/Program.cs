@@ -162,7 +162,7 @@ public class ServicesServer
                 text = string.Join("\n", Get(m_goods, F("sid") + "|" + F("phoneid")).OrderBy(kv => kv.Key.Length).ThenBy(kv => kv.Key, StringComparer.Ordinal)
                     .Select(kv => kv.Key + "," + kv.Value));
                 break;
-            case "/social/facebook/fallback.php": // the login page's redirect: state = phoneid;appid;facebookid;secret
+            case "/social/facebook/fallback.php": // the login page's redirect: state = phoneid;appid;facebookid
             {
                 string[] state = F("state").Split(';');
                 if (state.Length > 1) m_authenticated.Add(state[1] + "|" + state[0]);
