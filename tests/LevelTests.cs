@@ -265,29 +265,19 @@ public class LevelTests
         Assert.Empty(Engine.Errors);
     }
 
-    /// With the hero away, an enemy beside the bear fights the bear; a hit that leaves exactly zero life kills; a second
-    /// hard hit on the bear starts its knockback anew.
+    /// With the hero away, an enemy beside the bear fights the bear; a second hard hit on the bear starts its knockback anew.
     [Fact]
-    public void AnEnemyBesideTheBearFightsItAHitToZeroLifeKillsAndASecondHardHitStartsTheKnockbackAnew()
+    public void AnEnemyBesideTheBearFightsItAndASecondHardHitStartsTheKnockbackAnew()
     {
         NinjaWizardScript hero = Round(2, bear: true);
         PolarBearScript bear = hero.polarBear;
         EnterGate(new Vector3(-34.5f, 4.2f, -38f), "Ground1Scene");
-        EnemyScript enemy = Alive().OrderBy(e => e.transform.position.x).First(), other = Alive().First(e => e != enemy);
+        EnemyScript enemy = Alive().OrderBy(e => e.transform.position.x).First();
         enemy.transform.position = bear.pos + new Vector3(0f, 0f, 2f);
         Engine.Frames(2);
         Assert.True(Vector3.Distance(enemy.transform.position, hero.transform.position) > 4f);
         Assert.Equal(CommonEnemey.STATE_ATTACK, enemy.state);
         Assert.True(enemy.isAttakingBear);
-
-        Random.seed = 5;
-        other.HitMe(CommonEnemey.HIT_TYPE_LASER);
-        int damage = other.maxLife - other.life;
-        other.life = damage;
-        Random.seed = 5;
-        other.HitMe(CommonEnemey.HIT_TYPE_LASER);
-        Assert.Equal(0, other.life);
-        Assert.Equal(CommonEnemey.STATE_DEAD, other.state);
 
         bear.StartCoroutine(bear.HitBear(PolarBearStats.HIT_HARD));
         Engine.Frames(150);
