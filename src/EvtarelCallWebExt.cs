@@ -23,11 +23,11 @@ public class EvtarelCallWebExt : MonoBehaviour
     {
         if(wwwForm != null)
         {
-            EvtarelExt.WebRequests.AddValueToWebRequestDicitonary(id, m_www = new WWW(url, wwwForm));
+            EvtarelExt.WebRequests.AddValueToWebRequestDictionary(id, m_www = new WWW(url, wwwForm));
         }
         else
         {
-            EvtarelExt.WebRequests.AddValueToWebRequestDicitonary(id, m_www = new WWW(url));
+            EvtarelExt.WebRequests.AddValueToWebRequestDictionary(id, m_www = new WWW(url));
         }
 
         yield return m_www;

@@ -295,7 +295,7 @@ public class EvtarelExt : EvtarelValuesExt
     {
         private static Dictionary<uint, WWW> m_webRequestDictionary = new Dictionary<uint, WWW>();
 
-        public static void AddValueToWebRequestDicitonary(uint p_requestId, WWW p_www)
+        public static void AddValueToWebRequestDictionary(uint p_requestId, WWW p_www)
         {
             m_webRequestDictionary[p_requestId] = p_www;
         }
@@ -443,9 +443,7 @@ public class EvtarelExt : EvtarelValuesExt
 
         public static void ShareFacebook(string p_name, string p_link, string p_caption, string p_description, string p_pictureurl, string p_facebookId, string p_redirect)
         {
-            string apiurl = null;
-			
-            apiurl = "http://www.facebook.com/dialog/feed?";
+            string apiurl = "http://www.facebook.com/dialog/feed?";
 			
             apiurl = apiurl + "app_id=" + Uri.EscapeDataString(p_facebookId) + "&";
             apiurl = apiurl + "link=" + Uri.EscapeDataString(p_link) + "&";
@@ -460,9 +458,7 @@ public class EvtarelExt : EvtarelValuesExt
 
         public static void LoginFacebook(uint p_appid, string p_facebookId, string p_facebookSecret)
         {
-            string apiurl = null;
-
-            apiurl = "http://www.facebook.com/dialog/oauth/?";
+            string apiurl = "http://www.facebook.com/dialog/oauth/?";
 
             apiurl = apiurl + "client_id=" + p_facebookId;
             apiurl += "&redirect_uri=http://services.example/social/facebook/fallback.php";
@@ -603,9 +599,7 @@ public class EvtarelExt : EvtarelValuesExt
 
         public static void ShareTwitter(string p_msg)
         {
-            string apiurl = null;
-			
-            apiurl = "http://services.example/social/twitter/index.php?";
+            string apiurl = "http://services.example/social/twitter/index.php?";
 			
             apiurl = apiurl + "msg=" + Uri.EscapeDataString(p_msg);
 			

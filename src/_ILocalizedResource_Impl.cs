@@ -148,7 +148,7 @@ public class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResource
     {
         if(Application.isEditor)
         {
-            m_curLang = (Languages)Enum.Parse(typeof(Languages), "EN");
+            m_curLang = Languages.EN;
             return;
         }
         
@@ -177,7 +177,7 @@ public class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResource
         }
         catch(Exception) 
         {
-            m_curLang = (Languages)Enum.Parse(typeof(Languages), "EN");
+            m_curLang = Languages.EN;
         }
     }
     #endregion // PRIVATE METHODS
@@ -221,8 +221,8 @@ public class _ILocalizedResource_Impl : MonoBehaviour, ILocalizedResource
     public string GetString (int p_stringIdx)
     {
         SetLanguage ();
-        System.IO.MemoryStream m_mstream = new MemoryStream ((Resources.Load (RESOURCE_PATH + m_curLang + "/strings") as TextAsset).bytes);
-        StreamReader reader = new StreamReader (m_mstream);
+        MemoryStream stream = new MemoryStream ((Resources.Load (RESOURCE_PATH + m_curLang + "/strings") as TextAsset).bytes);
+        StreamReader reader = new StreamReader (stream);
         int l_curStr = 0;
         string res = string.Empty;
         while (!reader.EndOfStream) {
