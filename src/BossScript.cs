@@ -31,7 +31,7 @@ public class BossScript : BossStats {
 		if(state==(int)STATE.DIE)
 			return;
 		
-		if(NinjaWizardStats.state==(int)NinjaWizardStats.STATE_DEAD)
+		if(NinjaWizardStats.state==NinjaWizardStats.STATE_DEAD)
 			return;
 		
 		if(isTakingDamage)
@@ -43,7 +43,7 @@ public class BossScript : BossStats {
 		// Reach is measured on the XZ plane only, ignoring height. The companion (target 1) is
 		// stopped short at 3.5 instead of 1.5.
 		float distanceThreshold = 1.5f;
-		if(target==1)
+		if(target==TARGET_BEAR)
 			distanceThreshold = 3.5f;
 		if(Vector2.Distance(p1, p2)< distanceThreshold) {
 			transform.LookAt(new Vector3(p_dest.x, transform.position.y, p_dest.z));
@@ -110,16 +110,16 @@ public class BossScript : BossStats {
 		case (int)STATE.BATTLE:
 			//player.stats.state==5 = dead
 			
-			if(target==0)
+			if(target==TARGET_NINJA)
 				transform.LookAt(new Vector3(ninjawizard.pos.x, transform.position.y, ninjawizard.pos.z));
-			if(target==1)
+			if(target==TARGET_BEAR)
 				transform.LookAt(new Vector3(ninjawizard.polarBear.pos.x, transform.position.y, ninjawizard.polarBear.pos.z));
 			
 			// Set on every standing frame, so the next chase frame makes one fresh taunt roll.
 			m_isFirstEngage = true;
 			
 			// Player state 2 sends the boss back to Spawn, where it only idles.
-			if(NinjaWizardStats.state==2) {
+			if(NinjaWizardStats.state==NinjaWizardStats.STATE_DEAD) {
 				state=(int)STATE.IDLE_MOVE;
 			}
 			else {
@@ -294,16 +294,16 @@ public class BossScript : BossStats {
 							StartCoroutine(TauntMe());
 						}
 						// Clearing the timer starts the delay before the next attack.
-						if(NinjaWizardStats.state!=2)	
+						if(NinjaWizardStats.state!=NinjaWizardStats.STATE_DEAD)	
 							m_waitAttackTimer=0;
 					}
 					
 					// Between attacks the boss keeps turning to face its target.
 					if(isAttacking==false) {
 						
-						if(target==0)
+						if(target==TARGET_NINJA)
 					    	myTrans.transform.LookAt(new Vector3(ninjawizard.pos.x, transform.position.y, ninjawizard.pos.z));
-						if(target==1)
+						if(target==TARGET_BEAR)
 							myTrans.transform.LookAt(new Vector3(ninjawizard.polarBear.pos.x, transform.position.y, ninjawizard.polarBear.pos.z));
 						
 						if(isTaunt==true) {
@@ -321,10 +321,10 @@ public class BossScript : BossStats {
 			break;
 		case (int)STATE.WALK:
 			
-			if(NinjaWizardStats.state==(int)NinjaWizardStats.STATE_DEAD)
+			if(NinjaWizardStats.state==NinjaWizardStats.STATE_DEAD)
 				myAnimation.Play("taunt");
 			
-			if(NinjaWizardStats.state==2) {
+			if(NinjaWizardStats.state==NinjaWizardStats.STATE_DEAD) {
 				state=(int)STATE.IDLE_MOVE;
 			}
 			else {
@@ -336,9 +336,9 @@ public class BossScript : BossStats {
 				
 				if(isTaunt==true) {
 					isTauntPlay = true;
-					if(target==0)
+					if(target==TARGET_NINJA)
 						this.transform.LookAt(new Vector3(ninjawizard.pos.x, transform.position.y, ninjawizard.pos.z));
-					if(target==1)
+					if(target==TARGET_BEAR)
 						this.transform.LookAt(new Vector3(ninjawizard.polarBear.pos.x, transform.position.y, ninjawizard.polarBear.pos.z));
 					myAnimation.Play("taunt");
 				}
@@ -358,9 +358,9 @@ public class BossScript : BossStats {
 						break;
 					
 					if(isAttacking==false) {
-						if(target==0)
+						if(target==TARGET_NINJA)
 							Move (ninjawizard.pos);
-						if(target==1)
+						if(target==TARGET_BEAR)
 							Move (ninjawizard.polarBear.pos);
 					}
 					if(m_fadeTimer!=0) {
