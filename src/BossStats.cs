@@ -214,13 +214,13 @@ public class BossStats : CommonEnemey
 				moveSpeed = 0.5f * moveSpeed;
 				attackSpeed = 0.5f * attackSpeed;
 				isFrozen = true;
-				atkMag = Random.Range(220, 230);
+				atkMag = Random.Range(DAMAGE_ICE_MIN, DAMAGE_ICE_MAX);
 				break;
 				
 			case (int)ATK_TYPE.FIRE:
 				target = TARGET_NINJA;
 				StartCoroutine(FireMe());
-				atkMag = (int)Random.Range((int)DAMAGE_FIRE_MIN,(int)DAMAGE_FIRE_MAX);
+				atkMag = Random.Range(DAMAGE_FIRE_MIN,DAMAGE_FIRE_MAX);
 				isFire = true;
 				break;
 				
@@ -228,7 +228,7 @@ public class BossStats : CommonEnemey
 				target = TARGET_NINJA;
 				StartCoroutine(GiantSwordMe());
 				isGiantSword = true;
-				atkMag = Random.Range(80, 100);
+				atkMag = Random.Range(DAMAGE_SWORD_MIN, DAMAGE_SWORD_MAX);
 				break;
 				
 			case (int)ATK_TYPE.POLAR_RAINBOW:
@@ -240,7 +240,7 @@ public class BossStats : CommonEnemey
 				target = TARGET_NINJA;
 				StartCoroutine(LightningMe());
 				isLightning = true;
-				atkMag = Random.Range(50, 200);
+				atkMag = Random.Range(DAMAGE_LIGHTNING_MIN, DAMAGE_LIGHTNING_MAX);
 				break;
 			
 			case (int)ATK_TYPE.SCRATCH:
@@ -248,30 +248,30 @@ public class BossStats : CommonEnemey
 				// If melee is outside 0 to 2, atkMag stays 0 and only the base damage applies. The
 				// same holds for the bear's headbutt.
 				switch(ninjawizard.melee) {
-				    case 1: atkMag = Random.Range(10, 15); break;
-				    case 0: atkMag = Random.Range(5, 10); break;
-				    case 2: atkMag = Random.Range(20, 25); break;
+				    case NinjaWizardStats.MELEE_KICK: atkMag = Random.Range(DAMAGE_KICK_MIN, DAMAGE_KICK_MAX); break;
+				    case NinjaWizardStats.MELEE_SLASH: atkMag = Random.Range(DAMAGE_SLASH_MIN, DAMAGE_SLASH_MAX); break;
+				    case NinjaWizardStats.MELEE_STAB: atkMag = Random.Range(DAMAGE_STAB_MIN, DAMAGE_STAB_MAX); break;
 				}
 				break;
 			
 			case (int)ATK_TYPE.CLAW:
 				target = TARGET_NINJA;
-				atkMag = Random.Range(15, 20);
+				atkMag = Random.Range(DAMAGE_SHURIKEN_MIN, DAMAGE_SHURIKEN_MAX);
 				break;
 				
 			case (int)ATK_TYPE.TORNADO:
 				target = TARGET_NINJA;
 				StartCoroutine(TornadoMe());
 				isTornado = true;
-				atkMag = Random.Range((int)DAMAGE_TORNADO_MIN, (int)DAMAGE_TORNADO_MAX);
+				atkMag = Random.Range(DAMAGE_TORNADO_MIN, DAMAGE_TORNADO_MAX);
 				break;
 			
 			case (int)ATK_TYPE.HEADBUTT:
 				target = TARGET_BEAR;
 				switch(ninjawizard.polarBear.melee) {
-				    case 0: atkMag = Random.Range(5, 10); break;
-				    case 1: atkMag = Random.Range(10, 15); break;
-				    case 2: atkMag = Random.Range(20, 25); break;
+				    case PolarBearStats.MELEE_MAUL: atkMag = Random.Range(DAMAGE_MAUL_MIN, DAMAGE_MAUL_MAX); break;
+				    case PolarBearStats.MELEE_HEADBUTT: atkMag = Random.Range(DAMAGE_HEADBUTT_MIN, DAMAGE_HEADBUTT_MAX); break;
+				    case PolarBearStats.MELEE_POUNCE: atkMag = Random.Range(DAMAGE_POUNCE_MIN, DAMAGE_POUNCE_MAX); break;
 				}
 				break;
 		}
@@ -291,7 +291,7 @@ public class BossStats : CommonEnemey
 		// Example: with NinjaWizardStats.damage 10, rolls of 7 and 3, and atkMag 225 from a
 		// freeze, the hit takes 10*7+3+225 = 298. Random.Range with ints leaves out the upper
 		// bound, so the multiplier runs from 5 to 9.
-		int real_damage = NinjaWizardStats.damage * Random.Range(5, 10) + Random.Range(0, 5) + atkMag;
+		int real_damage = NinjaWizardStats.damage * Random.Range(DAMAGE_BASE_RANDOMNESS_MIN, DAMAGE_BASE_RANDOMNESS_MAX) + Random.Range(DAMAGE_MORE_RANDOMNESS_MIN, DAMAGE_MORE_RANDOMNESS_MAX) + atkMag;
 		
         life = life - real_damage;
 		

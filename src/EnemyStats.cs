@@ -257,13 +257,13 @@ public class EnemyStats : CommonEnemey {
 				break;
 			case HIT_TYPE_MELEE:
 				switch(ninjawizard.melee) {
-					case 0:
+					case NinjaWizardStats.MELEE_SLASH:
 						randomness = UnityEngine.Random.Range(DAMAGE_SLASH_MIN, DAMAGE_SLASH_MAX);
 						break;
-					case 1:
+					case NinjaWizardStats.MELEE_KICK:
 						randomness = UnityEngine.Random.Range(DAMAGE_KICK_MIN, DAMAGE_KICK_MAX);
 						break;
-					case 2:
+					case NinjaWizardStats.MELEE_STAB:
 						randomness = UnityEngine.Random.Range(DAMAGE_STAB_MIN, DAMAGE_STAB_MAX);
 					break;
 				}
@@ -278,13 +278,13 @@ public class EnemyStats : CommonEnemey {
 				break;
 			case HIT_TYPE_BEAR:
 				switch(ninjawizard.polarBear.melee) {
-					case 0:
+					case PolarBearStats.MELEE_MAUL:
 						randomness = UnityEngine.Random.Range(DAMAGE_MAUL_MIN, DAMAGE_MAUL_MAX);
 						break;
-					case 1:
+					case PolarBearStats.MELEE_HEADBUTT:
 						randomness = UnityEngine.Random.Range(DAMAGE_HEADBUTT_MIN, DAMAGE_HEADBUTT_MAX);
 						break;	
-					case 2:
+					case PolarBearStats.MELEE_POUNCE:
 						randomness = UnityEngine.Random.Range(DAMAGE_POUNCE_MIN, DAMAGE_POUNCE_MAX);
 						break;
 				}
@@ -347,7 +347,7 @@ public class EnemyStats : CommonEnemey {
 			foreach(Collider c in cols) {
 				switch(c.name) {
 				case "ninjawizard(Clone)":
-					if(NinjaWizardStats.state != 2) {
+					if(NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD) {
 						GameObject headButtEffObj = Instantiate(Resources.Load("prefabs/bear/effects/BearHeadButtEffectPrefab")) as GameObject;
 						headButtEffObj.transform.parent = transform;
 						headButtEffObj.transform.localPosition = new Vector3(0.6837906f, 0.543236f, 1.061885f);
@@ -381,7 +381,7 @@ public class EnemyStats : CommonEnemey {
 		float dist;
 		while(true) {
 			if(state == STATE_DEAD) break;
-			if(NinjaWizardStats.state == 2) { state = STATE_IDLE; break; }
+			if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD) { state = STATE_IDLE; break; }
 			Vector2 myV2 = new Vector2(myTrans.position.x, myTrans.position.z);
 			Vector2 ninjaV2 = new Vector2(ninjawizard.pos.x, ninjawizard.pos.z);
 			dist = Vector2.Distance(myV2, ninjaV2);
