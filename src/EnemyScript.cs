@@ -23,7 +23,7 @@ public class EnemyScript : EnemyStats {
 	/// engaged, otherwise to idle. Player state 5, death and being hit all freeze movement.
 	/// </summary>
 	private void Move(int p_type, Vector3 p_dest) {
-		if(NinjaWizardStats.state == 5) return;
+		if(NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE) return;
 		if(prevState == CommonEnemey.STATE_DEAD) return;
 		if(isTakingDamage) return;
 		//attack mode
@@ -98,7 +98,7 @@ public class EnemyScript : EnemyStats {
 	private void MyLoop() {
 		if(PauseScript.s_isPause) return;
 		//states
-		if(NinjaWizardStats.state == 4) {
+		if(NinjaWizardStats.state == NinjaWizardStats.STATE_WIN) {
 			if(state != STATE_DEAD) {
 				Destroy(this.gameObject, 3.0f);
 				myAnimation.Play("death");
@@ -113,27 +113,27 @@ public class EnemyScript : EnemyStats {
 			if(isAgreNow) state = STATE_ENGAGE;
 			break;
 		case STATE_ATTACK:
-			if(NinjaWizardStats.state == 2) { state = STATE_IDLE; break; }
+			if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD) { state = STATE_IDLE; break; }
 			m_waitAttackTimer += Time.deltaTime;
 			// Attack interval is 5 - attackSpeed seconds. Freezing halves attackSpeed, which
 			// lengthens the interval; for example, 4 becomes 2, turning a 1 s wait into 3 s.
 			if(m_waitAttackTimer > (5-attackSpeed)) { //attack
-				int temp = 0;
+				int attack2Odds = 0;
 				switch(type) {
 				case TYPE_GREEN:
-					temp = 5;
+					attack2Odds = 5;
 					break;
 				case TYPE_RED:
-					temp = 3;
+					attack2Odds = 3;
 					break;
 				case TYPE_BLUE:
-					temp = 4;
+					attack2Odds = 4;
 				break;
 				}
-				// The chance of the two-swipe "attack2" is 1 in temp: green 1/5, blue 1/4, red
-				// 1/3. Any other type leaves temp at 0; Random.Range(0,0) returns 0, so it always
+				// The chance of the two-swipe "attack2" is 1 in attack2Odds: green 1/5, blue 1/4, red
+				// 1/3. Any other type leaves attack2Odds at 0; Random.Range(0,0) returns 0, so it always
 				// uses attack2.
-				int n = Random.Range (0, temp);
+				int n = Random.Range (0, attack2Odds);
 				if(n == 0) {
 					myAnimation.Play("attack2");
 					isAttacking = true;
@@ -185,7 +185,7 @@ public class EnemyScript : EnemyStats {
 		case STATE_DEAD:
 			break;
 		case STATE_ENGAGE:
-			if(NinjaWizardStats.state == 2) { state = STATE_IDLE; break; }
+			if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD) { state = STATE_IDLE; break; }
 			SmoothFollow.s_isEngageMode = true;
 			if(!isAttacking) {
 				if(!isAttakingBear) Move(STATE_ENGAGE, ninjawizard.pos);
