@@ -168,7 +168,7 @@ public class OneTimePassScript : MonoBehaviour
 			return;
 		// Player states 2 and 4 end an entered gate. Until then the state may still be the last
 		// round's, which the hero resets only once it starts after the ground.
-		if (NinjaWizardStats.state == 4 || NinjaWizardStats.state == 2)
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_WIN || NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD)
 			Destroy(this);
 		// Waits until enemies exist before watching for zero, or the gate would open before the
 		// spawn happens.
@@ -200,7 +200,7 @@ public class OneTimePassScript : MonoBehaviour
 				transform.parent.transform.parent.BroadcastMessage("SetCollider");
 				Application.LoadLevelAdditiveAsync("Ground4Scene");
 				// State 5 hides the boss health bar in HealthBarScript.
-				NinjaWizardStats.state = 5;
+				NinjaWizardStats.state = NinjaWizardStats.STATE_CUTSCENE;
 				p_col.BroadcastMessage("ReturnShader");
 			}
 			else

@@ -70,7 +70,7 @@ public class ScrollScript : MonoBehaviour
 		// stops all pickups.
 		if (string.CompareOrdinal( p_col.name, "ninjawizard(Clone)") == 0)
 		{
-            NinjaWizardStats.state = 4;  // winning 
+            NinjaWizardStats.state = NinjaWizardStats.STATE_WIN;  // winning 
 			NinjaWizardStats nws = p_col.GetComponent<NinjaWizardStats>();
 			StartCoroutine(nws.PlayVictoly());
 			m_isTaken = true;
