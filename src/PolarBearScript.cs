@@ -49,7 +49,7 @@ public class PolarBearScript : PolarBearStats
 	bool CheckLife()
 	{
 		// While the master's state is 2 the bear only idles and MyLoop skips all state handling.
-		if( NinjaWizardStats.state == 2 )
+		if( NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD )
 		{
 			polarBearAnimation.Play("idle");
 			return false;
@@ -124,7 +124,7 @@ public class PolarBearScript : PolarBearStats
 				m_nearestEnemyScript = c.gameObject.GetComponent( typeof(EnemyScript) ) as EnemyScript;
 				// An enemy in state 4 clears the target but still returns true, so ENGAGE then
 				// drops back to idle on the next step.
-				if( m_nearestEnemyScript.state == 4 )
+				if( m_nearestEnemyScript.state == CommonEnemey.STATE_DEAD )
 				{
 					m_nearestEnemy = null;
 					m_nearestEnemyScript = null;
@@ -183,13 +183,13 @@ public class PolarBearScript : PolarBearStats
 			case "enemy2":
 			case "enemy3":
 			case "enemy4":
-				EnemyStats m_enemy = c.gameObject.GetComponent( typeof(EnemyStats) ) as EnemyStats;
-				m_enemy.HitMe( 9 );
+				EnemyStats enemy = c.gameObject.GetComponent( typeof(EnemyStats) ) as EnemyStats;
+				enemy.HitMe( CommonEnemey.HIT_TYPE_BEAR );
 				break;
 			case "Boss":
 			case "boss":
-				BossStats m_boss = c.gameObject.GetComponent( typeof(BossStats) ) as BossStats;
-				m_boss.HitMe( 9 );
+				BossStats boss = c.gameObject.GetComponent( typeof(BossStats) ) as BossStats;
+				boss.HitMe( CommonEnemey.HIT_TYPE_BEAR );
 				break;
 			}
 		}
@@ -261,7 +261,7 @@ public class PolarBearScript : PolarBearStats
 			m_eyes[1].eyeRenderer.enabled = true;
 			m_eyes[1].target = m_nearestEnemyScript.myTrans;
 
-			m_nearestEnemyScript.HitMe( 8 );
+			m_nearestEnemyScript.HitMe( CommonEnemey.HIT_TYPE_LASER );
 		}
 		else 
 		{
@@ -273,7 +273,7 @@ public class PolarBearScript : PolarBearStats
 			m_eyes[1].eyeRenderer.enabled = true;
 			m_eyes[1].target = m_bossScript.myTrans;
 
-			m_bossScript.HitMe( 8 );
+			m_bossScript.HitMe( CommonEnemey.HIT_TYPE_LASER );
 		}
 
 		// This runs on every step where the timer is below zero, so each call deals 8 damage and
@@ -311,7 +311,7 @@ public class PolarBearScript : PolarBearStats
 	{
 		for(;;)
 		{
-			if( NinjaWizardStats.state != 5 )
+			if( NinjaWizardStats.state != NinjaWizardStats.STATE_CUTSCENE )
 			{
 				Vector2 myV2 = new Vector2 (transform.position.x, transform.position.z);
 				Vector2 destV2 = new Vector2 (ninjaWizard.pos.x, ninjaWizard.pos.z);
@@ -384,7 +384,7 @@ public class PolarBearScript : PolarBearStats
 			}
 
 			// While the master's state is 5 the bear never looks for enemies and only follows.
-			if( NinjaWizardStats.state != 5 && AttackEnemyNearMe() )
+			if( NinjaWizardStats.state != NinjaWizardStats.STATE_CUTSCENE && AttackEnemyNearMe() )
 			{
 				polarBearAnimation.Play ("idle");
 				return;
@@ -414,7 +414,7 @@ public class PolarBearScript : PolarBearStats
 
 			if( m_bossScript == null )
 			{
-				if( m_nearestEnemy == null || m_nearestEnemyScript.state == 4 )
+				if( m_nearestEnemy == null || m_nearestEnemyScript.state == CommonEnemey.STATE_DEAD )
 				{
 					m_eyes[0].enabled = false;
 					m_eyes[0].eyeRenderer.enabled = false;
@@ -433,7 +433,7 @@ public class PolarBearScript : PolarBearStats
 			}
 			else
 			{
-				if( m_nearestEnemy == null || m_bossScript.state == 4 )
+				if( m_nearestEnemy == null || m_bossScript.state == CommonEnemey.STATE_DEAD )
 				{
 					m_eyes[0].enabled = false;
 					m_eyes[0].eyeRenderer.enabled = false;
@@ -450,7 +450,7 @@ public class PolarBearScript : PolarBearStats
 				}
 			}
 
-			if( NinjaWizardStats.state == 2 )
+			if( NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD )
 			{
 				state = STATE_IDLE;
 				break;
@@ -484,7 +484,7 @@ public class PolarBearScript : PolarBearStats
 		case STATE_ENGAGE:
 			if( isKnockback ) break;
 
-			if( NinjaWizardStats.state == 5 )
+			if( NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE )
 			{
 				state = STATE_IDLE;
 				break;
@@ -517,7 +517,7 @@ public class PolarBearScript : PolarBearStats
 				{
 					// The laser lasts at most 2 seconds, and the target is dropped afterwards even
 					// if it is still alive.
-					if( m_nearestEnemy == null || m_nearestEnemyScript.state == 4 || m_laserTimer > 2.0f )
+					if( m_nearestEnemy == null || m_nearestEnemyScript.state == CommonEnemey.STATE_DEAD || m_laserTimer > 2.0f )
 					{
 						m_nearestEnemy = null;
 						m_nearestEnemyScript = null;
@@ -537,7 +537,7 @@ public class PolarBearScript : PolarBearStats
 				}
 				else
 				{
-					if( m_nearestEnemy == null || m_bossScript.state == 4 || m_laserTimer > 2.0f )
+					if( m_nearestEnemy == null || m_bossScript.state == CommonEnemey.STATE_DEAD || m_laserTimer > 2.0f )
 					{
 						m_nearestEnemy = null;
 						m_bossScript = null;
@@ -602,11 +602,11 @@ public class PolarBearScript : PolarBearStats
 				rigid = hit.gameObject.AddComponent( typeof(Rigidbody) ) as Rigidbody;
 			}
 			
-			float m_blastRadius = 5.0f;
-			float m_blastPower = 100.0f;
+			float blastRadius = 5.0f;
+			float blastPower = 100.0f;
 			// Power 100 within radius 5, with an upward modifier of 3 to lift the object. The
 			// object is removed 3 s later.
-			rigid.AddExplosionForce(m_blastPower, this.transform.position, m_blastRadius, 3.0f);
+			rigid.AddExplosionForce(blastPower, this.transform.position, blastRadius, 3.0f);
 			Destroy (hit.gameObject, 3.0f );
 			break;
 		default:
@@ -627,7 +627,7 @@ public class PolarBearScript : PolarBearStats
 
 		if( m_bossScript == null )
 		{
-			if( m_nearestEnemyScript.state == 0 )
+			if( m_nearestEnemyScript.state == CommonEnemey.STATE_IDLE )
 			{
 				state = STATE_IDLE;
 				return;
