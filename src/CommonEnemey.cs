@@ -96,7 +96,7 @@ public class CommonEnemey : MonoBehaviour {
 	public void DamageSet(int p_damage) {
 		GameObject damageObj = Instantiate(Resources.Load("prefabs/damagePrefab")) as GameObject;
 		DamageScript ds = damageObj.GetComponent<DamageScript>();
-		ds.Properties("damageWhite", p_damage, transform.position);
+		ds.Properties(DamageScript.DAMAGE_WHITE, p_damage, transform.position);
 	}
 	
 	//for ninjawizard attack

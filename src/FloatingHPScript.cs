@@ -37,6 +37,6 @@ public class FloatingHPScript : MonoBehaviour {
 		}
 		// The right end stays at 0.4. The left end is 0.4 - life/(1.25·maxLife), so full life
 		// gives -0.4, a 0.8 wide bar, and half life gives 0.
-		lineRenderer.SetPosition(1, new Vector3((-(float)m_es.life/((float)m_es.maxLife*1.25f)) + 0.4f, 0, 0));
+		lineRenderer.SetPosition(1, new Vector3((-m_es.life/(m_es.maxLife*1.25f)) + 0.4f, 0, 0));
 	}
 }
