@@ -28,7 +28,7 @@ public class FireScript : MonoBehaviour {
 		transform.GetChild(0).localScale = Vector3.Lerp(transform.GetChild(0).localScale, m_scale, m_timer);
 		
 		
-		// The fire is not destroyed on a hit, so it damages 1 every step while a target is within
+		// The fire is not destroyed on a hit, so it hits every step while a target is within
 		// 3 units. Targets flagged isFire are skipped.
 		Collider[] hitColliders = Physics.OverlapSphere(transform.position, 3f);
 		
@@ -47,7 +47,7 @@ public class FireScript : MonoBehaviour {
 					if(e.isFire)
 					{
 					}else{
-						e.HitMe(1);
+						e.HitMe(CommonEnemey.HIT_TYPE_FIRE);
 					}
 					
 					break;
@@ -58,7 +58,7 @@ public class FireScript : MonoBehaviour {
 					BossStats bs = c.gameObject.GetComponent(typeof(BossStats)) as BossStats;
 					if(!bs.isFire)
 					{
-						bs.HitMe(1);
+						bs.HitMe(CommonEnemey.HIT_TYPE_FIRE);
 					}
 					break;
 			}			

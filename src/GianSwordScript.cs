@@ -3,7 +3,7 @@ using UnityEngine;
 public class GianSwordScript : MonoBehaviour {
 	
 	/// <summary>
-	/// Deals 5 every fixed step to each enemy or boss within 1 unit, unless it is flagged
+	/// Strikes each enemy or boss within 1 unit every fixed step, unless it is flagged
 	/// isGiantSword.
 	/// </summary>
 	void FixedUpdate () 
@@ -27,7 +27,7 @@ public class GianSwordScript : MonoBehaviour {
 					if(e.isGiantSword)
 					{
 					}else{
-						e.HitMe(5);
+						e.HitMe(CommonEnemey.HIT_TYPE_GIANT_SWORD);
 					}
 					
 					break;
@@ -40,7 +40,7 @@ public class GianSwordScript : MonoBehaviour {
 					{
 					}else
 					{
-						bs.HitMe(5);
+						bs.HitMe(CommonEnemey.HIT_TYPE_GIANT_SWORD);
 					}
 					break;
 			}			

@@ -60,7 +60,7 @@ public class IceScript : MonoBehaviour {
 		m_part2.renderer.material.color = Color.Lerp(m_part2.renderer.material.color, m_color2, Time.deltaTime * 3f);
 		
 		
-		// Deals 2 every step within 3 units unless the target is frozen. Names listed below do the
+		// Hits every step within 3 units unless the target is frozen. Names listed below do the
 		// same as no match.
 		Collider[] hitColliders = Physics.OverlapSphere(transform.position, 3f);
 		
@@ -78,7 +78,7 @@ public class IceScript : MonoBehaviour {
 					EnemyStats e = c.gameObject.GetComponent(typeof(EnemyStats)) as EnemyStats;
 					if(!e.isFrozen)
 					{
-						e.HitMe(2);
+						e.HitMe(CommonEnemey.HIT_TYPE_ICE);
 					}
 					break;
 			}				
@@ -90,7 +90,7 @@ public class IceScript : MonoBehaviour {
 					{
 					}else
 					{
-						bs.HitMe(2);
+						bs.HitMe(CommonEnemey.HIT_TYPE_ICE);
 					}
 					break;
 			}			

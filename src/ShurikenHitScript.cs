@@ -40,7 +40,7 @@ public class ShurikenHitScript : MonoBehaviour {
 			case "enemy4":
 			{
 					EnemyStats e = c.gameObject.GetComponent(typeof(EnemyStats)) as EnemyStats;
-					e.HitMe(7);
+					e.HitMe(CommonEnemey.HIT_TYPE_SHURIKEN);
 					Destroy(gameObject);
 					// The destroy is deferred: the star stops here so it hits no one else.
 					enabled = false;
@@ -53,7 +53,7 @@ public class ShurikenHitScript : MonoBehaviour {
 					{
 					}else
 					{
-						bs.HitMe(7);
+						bs.HitMe(CommonEnemey.HIT_TYPE_SHURIKEN);
 					}
 					Destroy(gameObject);
 					enabled = false;

@@ -28,7 +28,7 @@ public class WhirlwindScript : MonoBehaviour {
 	{
 		if (PauseScript.s_isPause) return;
 		
-		// The hit sphere sits 0.5 ahead along forward with radius 0.8. It deals 4 every step
+		// The hit sphere sits 0.5 ahead along forward with radius 0.8. It hits every step
 		// unless the target is flagged isTornado.
 		Vector3 nowPlace = (transform.position + 
 			new Vector3(transform.forward.x * 0.5f, transform.forward.y * 0.5f, transform.forward.z * 0.5f));
@@ -49,7 +49,7 @@ public class WhirlwindScript : MonoBehaviour {
 					if(e.isTornado)
 					{
 					}else{
-						e.HitMe(4);
+						e.HitMe(CommonEnemey.HIT_TYPE_TORNADO);
 					}
 					
 					break;
@@ -62,7 +62,7 @@ public class WhirlwindScript : MonoBehaviour {
 					{
 					}else
 					{
-						bs.HitMe(4);
+						bs.HitMe(CommonEnemey.HIT_TYPE_TORNADO);
 					}
 					break;
 			}			
