@@ -172,7 +172,7 @@ public class InGameSpellsScript : CooldownScript
                 // StopCoroutine with a string stops only coroutines started by that same name, so
                 // this does not stop the ones started below from an IEnumerator.
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(2));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_FIRE));
                 isValidChoice = true;
             }
             break;
@@ -180,7 +180,7 @@ public class InGameSpellsScript : CooldownScript
             if (NinjaTokens.s_sword > 0)
             {
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(6));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_SWORD));
                 isValidChoice = true;
             }
             break;
@@ -188,7 +188,7 @@ public class InGameSpellsScript : CooldownScript
             if (NinjaTokens.s_heal > 0)
             {
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(5));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_HEAL));
                 isValidChoice = true;
             }
             break;
@@ -196,7 +196,7 @@ public class InGameSpellsScript : CooldownScript
             if (NinjaTokens.s_ice > 0)
             {
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(1));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_ICE));
                 isValidChoice = true;
             }
             break;
@@ -204,20 +204,20 @@ public class InGameSpellsScript : CooldownScript
             if (NinjaTokens.s_lightning > 0)
             {
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(3));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_LIGHTNING));
                 isValidChoice = true;
             }
             break;
         case "SHURIKEN" :
             StopCoroutine("m_nws.AnimateRanged");
-            StartCoroutine(m_nws.AnimateRanged(0));
+            StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_SHURIKEN));
             isValidChoice = true;
             break;
         case "TORNADO" :
             if (NinjaTokens.s_tornado > 0)
             {
                 StopCoroutine("m_nws.AnimateRanged");
-                StartCoroutine(m_nws.AnimateRanged(4));
+                StartCoroutine(m_nws.AnimateRanged(NinjaWizardStats.SPELL_WIND));
                 isValidChoice = true;
             }
             break;
@@ -239,9 +239,9 @@ public class InGameSpellsScript : CooldownScript
 	
 	public override void OnGUI()
     {
-        if (NinjaWizardStats.state == 2 ||
-            NinjaWizardStats.state == 4 ||
-            NinjaWizardStats.state == 5 ||
+        if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
+            NinjaWizardStats.state == NinjaWizardStats.STATE_WIN ||
+            NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE ||
 			PauseScript.s_isPause)
 		{
 			m_timer = 0;
