@@ -23,8 +23,8 @@ public class NinjaWizardScript : NinjaWizardStats
   private void Start()
   {
     this.InitPlayer();
-    this.moveSpeed = (float) NinjaWizardStats.STATS_MOVE;
-    this.attackSpeed = (float) NinjaWizardStats.STATS_ATTACKSPEED;
+    this.moveSpeed = NinjaWizardStats.STATS_MOVE;
+    this.attackSpeed = NinjaWizardStats.STATS_ATTACKSPEED;
     NinjaWizardStats.damage = NinjaWizardStats.STATS_DAMAGE;
     // Right hand wins when both keys are set, as in GameGuiScript.CheckHand.
     NinjaWizardStats.m_isRight = PlayerPrefs.GetInt("RIGHT_HAND", 0) == 1 || PlayerPrefs.GetInt("LEFT_HAND", 0) != 1;
@@ -73,11 +73,11 @@ public class NinjaWizardScript : NinjaWizardStats
     if (stick != Vector2.zero)
     {
       if (this.m_padRight == Vector3.zero)
-        this.m_padRight = (Object) Camera.main != (Object) null ? Camera.main.transform.right : Vector3.right;
+        this.m_padRight = Camera.main != null ? Camera.main.transform.right : Vector3.right;
       Vector3 right = this.m_padRight;
       Vector3 forward = Vector3.Cross(right, Vector3.up);
       Vector3 dir = right * stick.x + forward * stick.y;
-      if ((double) dir.magnitude > 1.0)
+      if (dir.magnitude > 1.0)
         dir = dir.normalized;
       this.transform.LookAt(this.transform.position + dir);
       move = dir * this.moveSpeed * Time.deltaTime;
@@ -99,7 +99,7 @@ public class NinjaWizardScript : NinjaWizardStats
   {
     this.m_meleeTimer -= Time.deltaTime;
     bool pressed = NinjaWizardStats.m_isRight ? Button.s_isPressed : ButtonLeftHandScript.s_isPressed;
-    if (!pressed || (double) this.m_meleeTimer > 0.0)
+    if (!pressed || this.m_meleeTimer > 0.0)
       return;
     this.m_meleeTimer = MELEE_TIME / this.attackSpeed;
     AnimationState strike = this.ninjaAnimation[MELEE_CLIPS[this.melee]];
@@ -110,9 +110,9 @@ public class NinjaWizardScript : NinjaWizardStats
     {
       BossStats boss = c.GetComponent<BossStats>();
       EnemyStats enemy = c.GetComponent<EnemyStats>();
-      if ((Object) boss != (Object) null)
+      if (boss != null)
         boss.HitMe((int) BossStats.ATK_TYPE.SCRATCH);
-      else if ((Object) enemy != (Object) null)
+      else if (enemy != null)
         enemy.HitMe(CommonEnemey.HIT_TYPE_MELEE);
     }
     this.melee = (this.melee + 1) % 3;
@@ -121,14 +121,14 @@ public class NinjaWizardScript : NinjaWizardStats
   private void WalkToBoss()
   {
     GameObject boss = GameObject.FindWithTag("BossTag");
-    if (this.m_isCutSceneReached || (Object) boss == (Object) null)
+    if (this.m_isCutSceneReached || boss == null)
     {
       this.ninjaAnimation.CrossFade("idle");
       return;
     }
     Vector3 to = boss.transform.position - this.transform.position;
     to.y = 0.0f;
-    if ((double) to.magnitude <= CUTSCENE_DISTANCE)
+    if (to.magnitude <= CUTSCENE_DISTANCE)
     {
       this.m_isCutSceneReached = true;
       return;
@@ -177,9 +177,9 @@ public class NinjaWizardScript : NinjaWizardStats
         {
           BossStats boss = c.GetComponent<BossStats>();
           EnemyStats enemy = c.GetComponent<EnemyStats>();
-          if ((Object) boss != (Object) null && !boss.isLightning)
+          if (boss != null && !boss.isLightning)
             boss.HitMe((int) BossStats.ATK_TYPE.THUNDER);
-          else if ((Object) enemy != (Object) null && !enemy.isLightning)
+          else if (enemy != null && !enemy.isLightning)
             enemy.HitMe(CommonEnemey.HIT_TYPE_LIGHTNING);
         }
         break;
@@ -204,7 +204,7 @@ public class NinjaWizardScript : NinjaWizardStats
         // The shuriken lets the sword through by this exact name.
         spell = (GameObject) Object.Instantiate(Resources.Load("prefabs/spells/GiantSwordPrefab"), front, this.transform.rotation);
         spell.name = "GiantSwordPrefab";
-        Object.Destroy((Object) spell, 1f);
+        Object.Destroy(spell, 1f);
         break;
     }
     PlayerPrefs.Save();

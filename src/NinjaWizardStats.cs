@@ -80,8 +80,8 @@ public class NinjaWizardStats : MonoBehaviour
   {
     // Requires prefabs/polarbear in Resources. The companion appears at a fixed world point,
     // facing the same way as the hero.
-    this.polarBear = (PolarBearScript) ((Object) Object.Instantiate(Resources.Load("prefabs/polarbear")) as GameObject).GetComponent(typeof (PolarBearScript));
-    GameObject gameObject = ((Component) this.polarBear).gameObject;
+    this.polarBear = (PolarBearScript) (Object.Instantiate(Resources.Load("prefabs/polarbear")) as GameObject).GetComponent(typeof (PolarBearScript));
+    GameObject gameObject = this.polarBear.gameObject;
     gameObject.transform.position = new Vector3(-37.9923f, 4.273476f, -47.15937f);
     gameObject.transform.rotation = this.transform.rotation;
   }
@@ -111,7 +111,7 @@ public class NinjaWizardStats : MonoBehaviour
     // its own.
     NinjaWizardStats.damage = 2;
     Material[] materialArray = new Material[2]{ (Material) Resources.Load("Materials/player/Ninjawizard"), (Material) Resources.Load("Materials/NinjawizardDecal") };
-    Renderer renderer = ((Component) this.transform.FindChild("NW").FindChild("Bip001")).renderer;
+    Renderer renderer = this.transform.FindChild("NW").FindChild("Bip001").renderer;
     renderer.materials = materialArray;
   }
 
@@ -120,7 +120,7 @@ public class NinjaWizardStats : MonoBehaviour
   /// </summary>
   private IEnumerator StopAllAnimationComputation()
   {
-    yield return (object) new WaitForSeconds(3f);
+    yield return new WaitForSeconds(3f);
     this.ninjaAnimation["cast"].enabled = false;
     this.ninjaAnimation["slash"].enabled = false;
     this.ninjaAnimation["stab"].enabled = false;
@@ -139,7 +139,7 @@ public class NinjaWizardStats : MonoBehaviour
   {
     // Waits one play-through in real time. For example, a 1.2 s clip at speed 2 waits 0.6 s. At
     // speed 0 the wait is infinite, so the state is never disabled.
-    yield return (object) new WaitForSeconds(p_animation.length / p_animation.speed);
+    yield return new WaitForSeconds(p_animation.length / p_animation.speed);
     p_animation.enabled = false;
   }
 
@@ -147,10 +147,10 @@ public class NinjaWizardStats : MonoBehaviour
   {
     PauseScript.s_canPause = true;
     this.m_isCutSceneReached = false;
-    this.mask = ((Component) this.transform.FindChild("NW").FindChild("mask")).transform;
-    this.headController = (HeadLookController) ((Component) this).GetComponent<HeadLookController>();
-    this.controller = (CharacterController) ((Component) this).GetComponent<CharacterController>();
-    this.ninjaAnimation = ((Component) this.transform.FindChild("NW")).animation;
+    this.mask = this.transform.FindChild("NW").FindChild("mask").transform;
+    this.headController = this.GetComponent<HeadLookController>();
+    this.controller = this.GetComponent<CharacterController>();
+    this.ninjaAnimation = this.transform.FindChild("NW").animation;
     AnimationState animationState1 = this.ninjaAnimation["cast"];
     AnimationState animationState2 = this.ninjaAnimation["slash"];
     AnimationState animationState3 = this.ninjaAnimation["stab"];
@@ -249,7 +249,7 @@ public class NinjaWizardStats : MonoBehaviour
 
   public IEnumerator PlayVictoly()
   {
-    yield return (object) new WaitForFixedUpdate();
+    yield return new WaitForFixedUpdate();
     this.BroadcastMessage("ReturnShader");
     // && binds tighter than ||. The hero wins when neither a scroll nor a ninja token is left in
     // the scene, or when the scroll has been picked up.
@@ -257,7 +257,7 @@ public class NinjaWizardStats : MonoBehaviour
     {
       // 4 is STATE_WIN.
       NinjaWizardStats.state = 4;
-      ((Behaviour) this.headController).enabled = false;
+      this.headController.enabled = false;
       this.ninjaAnimation.Play("victory");
     }
     // Restarts itself every fixed step, so the win check repeats for as long as this object lives,
