@@ -90,7 +90,7 @@ public class NinjaWizardStats : MonoBehaviour
   {
     // Sets moveSpeed to STATS_DOUBLE_MOVE. The effect is parented at the local origin so it moves
     // with the hero.
-    this.moveSpeed = 10f;
+    this.moveSpeed = STATS_DOUBLE_MOVE;
     GameObject gameObject = (GameObject) Object.Instantiate(Resources.Load("prefabs/DMEffectPrefab"));
     gameObject.transform.parent = this.transform;
     gameObject.transform.localPosition = Vector3.zero;
@@ -99,7 +99,7 @@ public class NinjaWizardStats : MonoBehaviour
   public void LoadASEffect()
   {
     // Sets attackSpeed to STATS_DOUBLE_ATTACKSPEED.
-    this.attackSpeed = 10f;
+    this.attackSpeed = STATS_DOUBLE_ATTACKSPEED;
     GameObject gameObject = (GameObject) Object.Instantiate(Resources.Load("prefabs/DAEffectPrefab"));
     gameObject.transform.parent = this.transform;
     gameObject.transform.localPosition = Vector3.zero;
@@ -109,7 +109,7 @@ public class NinjaWizardStats : MonoBehaviour
   {
     // Sets damage to STATS_DOUBLE_DAMAGE and gives the Bip001 renderer two materials in place of
     // its own.
-    NinjaWizardStats.damage = 2;
+    NinjaWizardStats.damage = STATS_DOUBLE_DAMAGE;
     Material[] materialArray = new Material[2]{ (Material) Resources.Load("Materials/player/Ninjawizard"), (Material) Resources.Load("Materials/NinjawizardDecal") };
     Renderer renderer = this.transform.FindChild("NW").FindChild("Bip001").renderer;
     renderer.materials = materialArray;
@@ -229,11 +229,11 @@ public class NinjaWizardStats : MonoBehaviour
     animationState11.weight = 1f;
     animationState12.weight = 1f;
     this.StartCoroutine(this.StopAllAnimationComputation());
-    this.maxLife = 500;
+    this.maxLife = STATS_MAX_LIFE;
     // maxLife equals STATS_MAX_LIFE. life is static, so this reset affects every reader.
     NinjaWizardStats.life = this.maxLife;
     this.isBearCam = false;
-    NinjaWizardStats.state = 0;
+    NinjaWizardStats.state = STATE_NORMAL;
     // A scroll picked up in an earlier round does not win this one.
     ScrollScript.s_isPickedUp = false;
   }
@@ -243,8 +243,8 @@ public class NinjaWizardStats : MonoBehaviour
     // Subtracts without clamping, so life can drop below zero.
     NinjaWizardStats.life -= p_damage;
     ((GameObject) Object.Instantiate(Resources.Load("prefabs/damagePrefab"))).GetComponent<DamageScript>().Properties("damageRed", p_damage, p_pos);
-    // 1 is STATE_HIT. It is set on every hit, including the one that empties life.
-    NinjaWizardStats.state = 1;
+    // STATE_HIT is set on every hit, including the one that empties life.
+    NinjaWizardStats.state = STATE_HIT;
   }
 
   public IEnumerator PlayVictoly()
@@ -255,8 +255,7 @@ public class NinjaWizardStats : MonoBehaviour
     // the scene, or when the scroll has been picked up.
     if (Object.FindObjectsOfType(typeof (ScrollScript)).Length <= 0 && Object.FindObjectsOfType(typeof (NinjaTokenScript)).Length <= 0 || ScrollScript.s_isPickedUp)
     {
-      // 4 is STATE_WIN.
-      NinjaWizardStats.state = 4;
+      NinjaWizardStats.state = STATE_WIN;
       this.headController.enabled = false;
       this.ninjaAnimation.Play("victory");
     }
