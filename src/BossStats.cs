@@ -43,7 +43,7 @@ public class BossStats : CommonEnemey
 		ninjawizard.BroadcastMessage("ReturnShader");
 		Transform tempEffect = ninjawizard.transform.FindChild("DAEffectPrefab(Clone)");
 		if(tempEffect != null) Destroy(tempEffect.gameObject);
-		StartCoroutine(ninjawizard.PlayVictoly());
+		StartCoroutine(ninjawizard.PlayVictory());
 		
 		// One chance in five to drop a scroll. The inner roll of 0 to 5 picks one of six scroll
 		// prefabs with even odds.

@@ -1189,7 +1189,7 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("RIGHT_HAND", 1);
 				PlayerPrefs.Save();
 				Destroy(GameObject.Find("DPadLeftHand(Clone)"));
-				NinjaWizardStats.m_isRight = true;
+				NinjaWizardStats.s_isRight = true;
 				Instantiate(Resources.Load("prefabs/DPad"));
 
 				//Spells Thingy
@@ -1211,7 +1211,7 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("RIGHT_HAND", 0);
 				PlayerPrefs.Save();
 				Destroy(GameObject.Find("DPad(Clone)"));
-				NinjaWizardStats.m_isRight = false;
+				NinjaWizardStats.s_isRight = false;
 				Instantiate(Resources.Load("prefabs/DPadLeftHand"));
 				
 				//Spells Thingy

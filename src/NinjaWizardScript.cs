@@ -27,8 +27,8 @@ public class NinjaWizardScript : NinjaWizardStats
     this.attackSpeed = NinjaWizardStats.STATS_ATTACKSPEED;
     NinjaWizardStats.damage = NinjaWizardStats.STATS_DAMAGE;
     // Right hand wins when both keys are set, as in GameGuiScript.CheckHand.
-    NinjaWizardStats.m_isRight = PlayerPrefs.GetInt("RIGHT_HAND", 0) == 1 || PlayerPrefs.GetInt("LEFT_HAND", 0) != 1;
-    Object.Instantiate(Resources.Load(NinjaWizardStats.m_isRight ? "prefabs/DPad" : "prefabs/DPadLeftHand"));
+    NinjaWizardStats.s_isRight = PlayerPrefs.GetInt("RIGHT_HAND", 0) == 1 || PlayerPrefs.GetInt("LEFT_HAND", 0) != 1;
+    Object.Instantiate(Resources.Load(NinjaWizardStats.s_isRight ? "prefabs/DPad" : "prefabs/DPadLeftHand"));
   }
 
   private void FixedUpdate()
@@ -68,7 +68,7 @@ public class NinjaWizardScript : NinjaWizardStats
   /// </summary>
   private void Move()
   {
-    Vector2 stick = NinjaWizardStats.m_isRight ? Joystick.position : JoystickLeftHandScript.position;
+    Vector2 stick = NinjaWizardStats.s_isRight ? Joystick.position : JoystickLeftHandScript.position;
     Vector3 move = Vector3.zero;
     if (stick != Vector2.zero)
     {
@@ -98,7 +98,7 @@ public class NinjaWizardScript : NinjaWizardStats
   private void Strike()
   {
     this.m_meleeTimer -= Time.deltaTime;
-    bool pressed = NinjaWizardStats.m_isRight ? Button.s_isPressed : ButtonLeftHandScript.s_isPressed;
+    bool pressed = NinjaWizardStats.s_isRight ? Button.s_isPressed : ButtonLeftHandScript.s_isPressed;
     if (!pressed || this.m_meleeTimer > 0.0)
       return;
     this.m_meleeTimer = MELEE_TIME / this.attackSpeed;

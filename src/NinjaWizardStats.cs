@@ -58,7 +58,7 @@ public class NinjaWizardStats : MonoBehaviour
   public Transform mask;
   public bool m_isCutSceneReached;
   public BossStats bossStats;
-  public static bool m_isRight;
+  public static bool s_isRight;
   public Animation ninjaAnimation;
   public static bool isHitPlay;
   public static bool isKickPlay;
@@ -69,7 +69,7 @@ public class NinjaWizardStats : MonoBehaviour
   public static bool isFirePlay;
   public static bool isIcePlay;
   public static bool isWindPlay;
-  public static bool isTelekenisisPlay;
+  public static bool isTelekinesisPlay;
   public static bool isGiantSwordPlay;
   public static bool isLightningPlay;
   public static int life;
@@ -247,7 +247,7 @@ public class NinjaWizardStats : MonoBehaviour
     NinjaWizardStats.state = STATE_HIT;
   }
 
-  public IEnumerator PlayVictoly()
+  public IEnumerator PlayVictory()
   {
     yield return new WaitForFixedUpdate();
     this.BroadcastMessage("ReturnShader");
@@ -261,6 +261,6 @@ public class NinjaWizardStats : MonoBehaviour
     }
     // Restarts itself every fixed step, so the win check repeats for as long as this object lives,
     // even after winning. Until the win it leaves the hero's state (hit, dead) as it is.
-    this.StartCoroutine(this.PlayVictoly());
+    this.StartCoroutine(this.PlayVictory());
   }
 }

@@ -72,7 +72,7 @@ public class ScrollScript : MonoBehaviour
 		{
             NinjaWizardStats.state = NinjaWizardStats.STATE_WIN;  // winning 
 			NinjaWizardStats nws = p_col.GetComponent<NinjaWizardStats>();
-			StartCoroutine(nws.PlayVictoly());
+			StartCoroutine(nws.PlayVictory());
 			m_isTaken = true;
             s_isScrollPlay = true;
 			s_isPickedUp = true;

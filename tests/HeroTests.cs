@@ -34,7 +34,7 @@ public class HeroTests
         // After the boss falls, the win waits for the dropped token (even after a scroll won the last round); a hero who
         // dies meanwhile stays dead.
         Object.Instantiate(Resources.Load("prefabs/NinjaTokenPrefab"), hero.transform.position + new Vector3(5f, 0f, 0f), Quaternion.identity);
-        hero.StartCoroutine(hero.PlayVictoly());
+        hero.StartCoroutine(hero.PlayVictory());
         NinjaWizardStats.HitNinja(hero.transform.position, NinjaWizardStats.life);
         Engine.Frames(10);
         Assert.Equal(NinjaWizardStats.STATE_DEAD, NinjaWizardStats.state);
