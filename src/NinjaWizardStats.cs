@@ -81,9 +81,9 @@ public class NinjaWizardStats : MonoBehaviour
     // Requires prefabs/polarbear in Resources. The companion appears at a fixed world point,
     // facing the same way as the hero.
     this.polarBear = (PolarBearScript) (Object.Instantiate(Resources.Load("prefabs/polarbear")) as GameObject).GetComponent(typeof (PolarBearScript));
-    GameObject gameObject = this.polarBear.gameObject;
-    gameObject.transform.position = new Vector3(-37.9923f, 4.273476f, -47.15937f);
-    gameObject.transform.rotation = this.transform.rotation;
+    GameObject bear = this.polarBear.gameObject;
+    bear.transform.position = new Vector3(-37.9923f, 4.273476f, -47.15937f);
+    bear.transform.rotation = this.transform.rotation;
   }
 
   public void LoadDMEffect()
@@ -91,18 +91,18 @@ public class NinjaWizardStats : MonoBehaviour
     // Sets moveSpeed to STATS_DOUBLE_MOVE. The effect is parented at the local origin so it moves
     // with the hero.
     this.moveSpeed = STATS_DOUBLE_MOVE;
-    GameObject gameObject = (GameObject) Object.Instantiate(Resources.Load("prefabs/DMEffectPrefab"));
-    gameObject.transform.parent = this.transform;
-    gameObject.transform.localPosition = Vector3.zero;
+    GameObject effect = (GameObject) Object.Instantiate(Resources.Load("prefabs/DMEffectPrefab"));
+    effect.transform.parent = this.transform;
+    effect.transform.localPosition = Vector3.zero;
   }
 
   public void LoadASEffect()
   {
     // Sets attackSpeed to STATS_DOUBLE_ATTACKSPEED.
     this.attackSpeed = STATS_DOUBLE_ATTACKSPEED;
-    GameObject gameObject = (GameObject) Object.Instantiate(Resources.Load("prefabs/DAEffectPrefab"));
-    gameObject.transform.parent = this.transform;
-    gameObject.transform.localPosition = Vector3.zero;
+    GameObject effect = (GameObject) Object.Instantiate(Resources.Load("prefabs/DAEffectPrefab"));
+    effect.transform.parent = this.transform;
+    effect.transform.localPosition = Vector3.zero;
   }
 
   public void LoadDDEffect()
@@ -111,8 +111,8 @@ public class NinjaWizardStats : MonoBehaviour
     // its own.
     NinjaWizardStats.damage = STATS_DOUBLE_DAMAGE;
     Material[] materialArray = new Material[2]{ (Material) Resources.Load("Materials/player/Ninjawizard"), (Material) Resources.Load("Materials/NinjawizardDecal") };
-    Renderer renderer = this.transform.FindChild("NW").FindChild("Bip001").renderer;
-    renderer.materials = materialArray;
+    Renderer bodyRenderer = this.transform.FindChild("NW").FindChild("Bip001").renderer;
+    bodyRenderer.materials = materialArray;
   }
 
   /// <summary>
