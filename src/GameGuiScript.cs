@@ -191,13 +191,13 @@ public class GameGuiScript : MonoBehaviour {
 	{
 		// Both ratios are fixed fractions of the screen, and every GUI size in OnGUI is a multiple
 		// of them. At the 320x480 base this gives 35.2 and 86.4.
-		m_normRatioX = (float) Screen.width * 0.11f;
-		m_normRatioY = (float) Screen.height * 0.18f;
+		m_normRatioX = Screen.width * 0.11f;
+		m_normRatioY = Screen.height * 0.18f;
 		// The hi-res flag picks the larger label styles. At 320x480 the sum is 35.2 + 86.4 =
 		// 121.6, which is above 111, so it is true. At 240x320 the sum is 26.4 + 57.6 = 84, so it
 		// is false. The ratios are only read here, in Awake, so a later screen size change does
 		// not update them.
-		m_hiRes = (m_normRatioX + m_normRatioY) > BASE_RATIO ? true : false;
+		m_hiRes = (m_normRatioX + m_normRatioY) > BASE_RATIO;
 	}
 
 	/************
@@ -303,13 +303,13 @@ public class GameGuiScript : MonoBehaviour {
 	} //end Awake
 
 	private void PauseIn() {
-		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", -(float)Screen.width * 0.1f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo (m_tweenObjPlayerIcon, iTween.Hash ("x", (float)Screen.width *0.28f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo (m_tweenObjNinjaTokens, iTween.Hash ("x", m_hiRes ? (float)Screen.width*0.385f : (float)Screen.width*0.395f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", -Screen.width * 0.1f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjPlayerIcon, iTween.Hash ("x", Screen.width *0.28f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjNinjaTokens, iTween.Hash ("x", m_hiRes ? Screen.width*0.385f : Screen.width*0.395f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 	}
 
 	private void PauseOut() {
-		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", (float)Screen.width * 1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", Screen.width * 1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 	}
 
 	void Start() {
@@ -355,14 +355,14 @@ public class GameGuiScript : MonoBehaviour {
 	/// after a 0.35s delay.
 	/// </summary>
 	private void DisplayPauseIn() {
-		iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -(float)Screen.width * 0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -(float)Screen.width * 0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", (float)Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -(float)Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjUIBox, iTween.Hash("x", -(float)Screen.width*0.46f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
-		iTween.MoveTo(m_tweenObjResumeBtn, iTween.Hash("x", -(float)Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
-		iTween.MoveTo(m_tweenObjUIRestartBtn, iTween.Hash("x", -(float)Screen.width*0.29f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
-		iTween.MoveTo(m_tweenObjUIMainBtn, iTween.Hash("x", -(float)Screen.width*0.14f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+		iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -Screen.width * 0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -Screen.width * 0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjUIBox, iTween.Hash("x", -Screen.width*0.46f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+		iTween.MoveTo(m_tweenObjResumeBtn, iTween.Hash("x", -Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+		iTween.MoveTo(m_tweenObjUIRestartBtn, iTween.Hash("x", -Screen.width*0.29f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+		iTween.MoveTo(m_tweenObjUIMainBtn, iTween.Hash("x", -Screen.width*0.14f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 	}
 
 	/// <summary>
@@ -372,30 +372,30 @@ public class GameGuiScript : MonoBehaviour {
 	private void DisplayPauseOut() {
 		iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", -Screen.height*1f, "time", 0.65, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", Screen.height*1f, "time", 0.65, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjUIBox, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo(m_tweenObjResumeBtn, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo(m_tweenObjUIRestartBtn, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo(m_tweenObjUIMainBtn, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", -(float)Screen.width * 0.1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo (m_tweenObjPlayerIcon, iTween.Hash ("x", (float)Screen.width * 0.28f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
-		iTween.MoveTo (m_tweenObjNinjaTokens, iTween.Hash ("x", m_hiRes ? (float)Screen.width * 0.39f : (float)Screen.width * 0.40f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+		iTween.MoveTo(m_tweenObjUIBox, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo(m_tweenObjResumeBtn, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo(m_tweenObjUIRestartBtn, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo(m_tweenObjUIMainBtn, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo (m_tweenObjPauseBtn, iTween.Hash ("x", -Screen.width * 0.1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjPlayerIcon, iTween.Hash ("x", Screen.width * 0.28f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+		iTween.MoveTo (m_tweenObjNinjaTokens, iTween.Hash ("x", m_hiRes ? Screen.width * 0.39f : Screen.width * 0.40f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
 	}
 
 	/// <summary>
 	/// The delays are staggered by 0.05s so the result items slide in one after another.
 	/// </summary>
 	private void GameResultIn() {
-		iTween.MoveTo(m_tweenObjResultBg, iTween.Hash("x", -(float)Screen.width*0.53f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo(m_tweenObjUIRestart2Btn, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.3));
-		iTween.MoveTo(m_tweenObjUIMain2Btn, iTween.Hash("x", -(float)Screen.width*0.24f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
-		iTween.MoveTo(m_tweenObjMaxComboLbl, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
-		iTween.MoveTo(m_tweenObjClearTimeLbl, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.45));
-		iTween.MoveTo(m_tweenObjResultMaxComboLbl, iTween.Hash("x", -(float)Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.5));
-		iTween.MoveTo(m_tweenObjResultClearTimeComboLbl, iTween.Hash("x", -(float)Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.55));
+		iTween.MoveTo(m_tweenObjResultBg, iTween.Hash("x", -Screen.width*0.53f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo(m_tweenObjUIRestart2Btn, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.3));
+		iTween.MoveTo(m_tweenObjUIMain2Btn, iTween.Hash("x", -Screen.width*0.24f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+		iTween.MoveTo(m_tweenObjMaxComboLbl, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+		iTween.MoveTo(m_tweenObjClearTimeLbl, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.45));
+		iTween.MoveTo(m_tweenObjResultMaxComboLbl, iTween.Hash("x", -Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.5));
+		iTween.MoveTo(m_tweenObjResultClearTimeComboLbl, iTween.Hash("x", -Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.55));
 	}
 
 	private void VictoryIn() {
-		iTween.MoveTo(m_tweenObjVictory, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+		iTween.MoveTo(m_tweenObjVictory, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
 	}
 
 	private void VictoryOut() {
@@ -403,7 +403,7 @@ public class GameGuiScript : MonoBehaviour {
 	}
 
 	private void LoseIn() {
-		iTween.MoveTo(m_tweenObjLose, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+		iTween.MoveTo(m_tweenObjLose, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
 	}
 
 	private void LoseOut() {
@@ -564,103 +564,103 @@ public class GameGuiScript : MonoBehaviour {
 	}
 
 	private void SpellsOut() {
-		iTween.MoveTo(m_tweenObjSlot1Icon, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjSlot2Icon, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-		iTween.MoveTo(m_tweenObjSlot3Icon, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjSlot1Icon, iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjSlot2Icon, iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(m_tweenObjSlot3Icon, iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		if (PlayerPrefs.GetInt ("IS_SHURIKEN_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellShurikenIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellShurikenIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellShurikenIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellShurikenIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_FIRE_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellFireIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellFireIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellFireIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellFireIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_ICE_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellIceIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellIceIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellIceIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellIceIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_LIGHTNING_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellLightningIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellLightningIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellLightningIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellLightningIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_WIND_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellTornadoIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellTornadoIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellTornadoIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellTornadoIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_HEAL_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellHealIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellHealIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellHealIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellHealIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_SWORD_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellGSIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellGSIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellGSIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellGSIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_DD_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellDDIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDDIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellDDIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDDIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_DA_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellDAIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDAIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellDAIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDAIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_DM_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellDMIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDMIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellDMIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellDMIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (PlayerPrefs.GetInt ("IS_BF_PURCHASED", 0) == 1) {
-			iTween.MoveTo(m_tweenObjLblSpellBFIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellBFIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		} else {
-			iTween.MoveTo(m_tweenObjLblSpellBFIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpellBFIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
-		iTween.MoveTo (m_tweenObjSelHighlight, iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo (m_tweenObjSelHighlight, iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		if (currentSpells[0] != null)
 		{
-			iTween.MoveTo (currentSpells[0], iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo (currentSpells[0], iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		} //end if
 		if (currentSpells[1] != null)
 		{
-			iTween.MoveTo (currentSpells[1], iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo (currentSpells[1], iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		} //end if
 		if (currentSpells[2] != null)
 		{
-			iTween.MoveTo (currentSpells[2], iTween.Hash("x", -(float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo (currentSpells[2], iTween.Hash("x", -Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 		} //end if
 
 		if (m_isDD) {
-			iTween.MoveTo(m_tweenObjDDHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjDDHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (m_isDA) {
-			iTween.MoveTo(m_tweenObjDAHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjDAHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (m_isDM) {
-			iTween.MoveTo(m_tweenObjDMHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjDMHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 		
 		if (m_isBF) {
-			iTween.MoveTo(m_tweenObjBFHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjBFHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 		}
 	}
 
@@ -761,7 +761,7 @@ public class GameGuiScript : MonoBehaviour {
 		// spell then replaces that slot, and its old icon is moved off screen first.
 		if (currentSpells[m_Slot] != null)
 		{
-			iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", -(float)Screen.width*0.4f, 
+			iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", -Screen.width*0.4f, 
 			                                                 "time", 0, 
 			                                                 "easeType", "easeInExpo", "loopType", 
 			                                                 "none", "delay", 0));
@@ -837,7 +837,7 @@ public class GameGuiScript : MonoBehaviour {
 
 		currentSpells[m_Slot] = p_spell;
 		
-		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", -(float)Screen.width*0.4f, 
+		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", -Screen.width*0.4f, 
 		                                                 "time", 0, 
 		                                                 "easeType", "easeInExpo", "loopType", 
 		                                                 "none", "delay", 0));
@@ -975,41 +975,41 @@ public class GameGuiScript : MonoBehaviour {
 	/// </summary>
 	private void OptionsIn() {
 		if (PlayerPrefs.GetInt ("SOUND_BGM", 0) == 0) {
-			iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", (float)-Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", -Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", (float)-Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", -Screen.width*0.44f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		}
 		
 		if (PlayerPrefs.GetInt ("SOUND_SFX", 0) == 0) {
-			iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", (float)-Screen.width*0.32f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", -Screen.width*0.32f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", (float)-Screen.width*0.32f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", -Screen.width*0.32f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		}
 		
 		if (PlayerPrefs.GetInt ("LEFT_HAND", 0) == 1) {
-			iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", (float)-Screen.width*0.19f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", -Screen.width*0.19f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", (float)-Screen.width*0.19f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
+			iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", -Screen.width*0.19f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
 		}
 	}
 
 	private void OptionsOut() {
 		if (PlayerPrefs.GetInt ("SOUND_BGM", 0) == 0) {
-			iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		}
 		
 		if (PlayerPrefs.GetInt ("SOUND_SFX", 0) == 0) {
-			iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		}
 		
 		if (PlayerPrefs.GetInt ("LEFT_HAND", 0) == 1) {
-			iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		} else {
-			iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", (float)Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
+			iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
 		}
 	}
 
@@ -1150,7 +1150,7 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("SOUND_BGM", 0);
 				PlayerPrefs.Save();
 				PauseScript.s_isBgm = false;
-				iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", (float)-Screen.width*0.44f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", -Screen.width*0.44f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", Screen.width*1f, "time", 0.05, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 			}else if (GUI.Button(new Rect(xPosBtnOptionsOFF, yPosBtnOptionsOFF,
 			                        m_normRatioX * 0.9f, 
@@ -1159,7 +1159,7 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("SOUND_BGM", 1);
 				PlayerPrefs.Save();
 				PauseScript.s_isBgm = true;
-				iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", (float)-Screen.width*0.44f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionBgmON, iTween.Hash("x", -Screen.width*0.44f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionBgmOFF, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 			}else if (GUI.Button(new Rect(xPosBtnOptions2, yPosBtnOptions2,
 			                        m_normRatioX * 0.9f, 
@@ -1168,7 +1168,7 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("SOUND_SFX", 0);
 				PlayerPrefs.Save();
 				PauseScript.s_isSfx = false;
-				iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", (float)-Screen.width*0.32f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", -Screen.width*0.32f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 			}else if (GUI.Button(new Rect(xPosBtnOptionsSfxOFF, yPosBtnOptionsSfxOFF,
 			                        m_normRatioX * 0.9f, 
@@ -1177,13 +1177,13 @@ public class GameGuiScript : MonoBehaviour {
 				PlayerPrefs.SetInt("SOUND_SFX", 1);
 				PlayerPrefs.Save();
 				PauseScript.s_isSfx = true;
-				iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", (float)-Screen.width*0.32f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionSfxON, iTween.Hash("x", -Screen.width*0.32f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionSfxOFF, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 			}else if (GUI.Button(new Rect(xPosBtnOptionsLeftHand, yPosBtnOptionsLeftHand,
 			                        m_normRatioX * 1.4f, 
 			                        m_normRatioY*0.9f), 
 			               string.Empty, "BtnLeftHand")) {
-				iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", (float)-Screen.width*0.19f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", -Screen.width*0.19f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				PlayerPrefs.SetInt("LEFT_HAND", 0);
 				PlayerPrefs.SetInt("RIGHT_HAND", 1);
@@ -1205,7 +1205,7 @@ public class GameGuiScript : MonoBehaviour {
 			                        m_normRatioX * 1.4f, 
 			                        m_normRatioY*0.9f), 
 			               string.Empty, "BtnRightHand")) {
-				iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", (float)-Screen.width*0.19f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnOptionLeftHand, iTween.Hash("x", -Screen.width*0.19f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBtnOptionRightHand, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				PlayerPrefs.SetInt("LEFT_HAND", 1);
 				PlayerPrefs.SetInt("RIGHT_HAND", 0);
@@ -1239,10 +1239,10 @@ public class GameGuiScript : MonoBehaviour {
 				// Play hides the spell screen, shows the HUD and unpauses. It then creates the
 				// spell buttons and applies the power-ups. m_isPlaying stops this block from
 				// drawing again.
-				iTween.MoveTo(m_tweenObjLblSpell, iTween.Hash("x", -(float)Screen.width*0.55f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjBtnPlay, iTween.Hash("x", (float)Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", -(float)Screen.height*1f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", (float)Screen.height*1f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjLblSpell, iTween.Hash("x", -Screen.width*0.55f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBtnPlay, iTween.Hash("x", Screen.width*1f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", -Screen.height*1f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", Screen.height*1f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				PauseIn();
 				SpellsOut();
 				PauseScript.s_isPause = false;
@@ -1406,7 +1406,7 @@ public class GameGuiScript : MonoBehaviour {
 				if (m_quantityDD)
 				{
 					iTween.MoveTo(m_tweenObjDDHighLight, iTween.Hash("x", m_hiRes ? Screen.width*0.65f : Screen.width*0.65f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-					iTween.MoveTo(m_tweenObjLblSpellDDIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+					iTween.MoveTo(m_tweenObjLblSpellDDIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 					m_isDD = true;
 				}
 			} //end if
@@ -1417,7 +1417,7 @@ public class GameGuiScript : MonoBehaviour {
 				if (m_quantityDA)
 				{
 					iTween.MoveTo(m_tweenObjDAHighLight, iTween.Hash("x", m_hiRes ? Screen.width*0.78f : Screen.width*0.78f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-					iTween.MoveTo(m_tweenObjLblSpellDAIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+					iTween.MoveTo(m_tweenObjLblSpellDAIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 					m_isDA = true;
 				}
 			} //end if
@@ -1428,7 +1428,7 @@ public class GameGuiScript : MonoBehaviour {
 				if (m_quantityDM)
 				{
 					iTween.MoveTo(m_tweenObjDMHighLight, iTween.Hash("x", m_hiRes ? Screen.width*0.96f : Screen.width*0.96f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-					iTween.MoveTo(m_tweenObjLblSpellDMIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+					iTween.MoveTo(m_tweenObjLblSpellDMIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 					m_isDM = true;
 				}
 			} //end if
@@ -1439,7 +1439,7 @@ public class GameGuiScript : MonoBehaviour {
 				if (m_quantityBF)
 				{
 					iTween.MoveTo(m_tweenObjBFHighLight, iTween.Hash("x", m_hiRes ? Screen.width*1.04f : Screen.width*1.04f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-					iTween.MoveTo(m_tweenObjLblSpellBFIconQty, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+					iTween.MoveTo(m_tweenObjLblSpellBFIconQty, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 					m_isBF = true;
 				}
 			} //end if
@@ -1449,7 +1449,7 @@ public class GameGuiScript : MonoBehaviour {
 			                        m_normRatioX*0.9f, 
 			                        m_normRatioY*0.9f), 
 			               string.Empty + NinjaTokens.s_dd, m_hiRes ? "HighDD" : "HighDDSm")) {
-				iTween.MoveTo(m_tweenObjDDHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjDDHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjLblSpellDDIconQty, iTween.Hash("x", m_hiRes ? Screen.width*0.65f : Screen.width*0.65f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				m_isDD = false;
 			} //end if
@@ -1457,7 +1457,7 @@ public class GameGuiScript : MonoBehaviour {
 			                        m_normRatioX*0.9f, 
 			                        m_normRatioY*0.9f), 
 			               string.Empty + NinjaTokens.s_da, m_hiRes ? "HighDA" : "HighDASm")) {
-				iTween.MoveTo(m_tweenObjDAHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjDAHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjLblSpellDAIconQty, iTween.Hash("x", m_hiRes ? Screen.width*0.78f : Screen.width*0.78f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				m_isDA = false;
 			} //end if
@@ -1465,7 +1465,7 @@ public class GameGuiScript : MonoBehaviour {
 			                        m_normRatioX*0.9f,
 			                        m_normRatioY*0.9f), 
 			               string.Empty + NinjaTokens.s_dm, m_hiRes ? "HighDM" : "HighDMSm")) {
-				iTween.MoveTo(m_tweenObjDMHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjDMHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjLblSpellDMIconQty, iTween.Hash("x", m_hiRes ? Screen.width*0.96f : Screen.width*0.96f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				m_isDM = false;
 			} //end if
@@ -1473,7 +1473,7 @@ public class GameGuiScript : MonoBehaviour {
 			               m_normRatioX*0.9f,
 			               m_normRatioY*0.9f), 
 			        		string.Empty + NinjaTokens.s_bf, m_hiRes ? "HighBF" : "HighBFSm")) {
-				iTween.MoveTo(m_tweenObjBFHighLight, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjBFHighLight, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjLblSpellBFIconQty, iTween.Hash("x", m_hiRes ? Screen.width*1.04f : Screen.width*1.04f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				m_isBF = false;
 			} //end if
@@ -1699,8 +1699,8 @@ public class GameGuiScript : MonoBehaviour {
 			m_ninjaStat.headController.enabled = false;
 			iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 			iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-			iTween.MoveTo(m_tweenObjLblSpell, iTween.Hash("x", (float)Screen.width*1.01f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-			iTween.MoveTo(m_tweenObjBtnPlay, iTween.Hash("x", -(float)Screen.width*0.18f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjLblSpell, iTween.Hash("x", Screen.width*1.01f, "time", 0, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
+			iTween.MoveTo(m_tweenObjBtnPlay, iTween.Hash("x", -Screen.width*0.18f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 			SpellsIn();
 		} //end if
 
@@ -1756,8 +1756,8 @@ public class GameGuiScript : MonoBehaviour {
 				SubtractSpells();
 				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				LoseIn();
 				GameResultIn();
 			}
@@ -1768,8 +1768,8 @@ public class GameGuiScript : MonoBehaviour {
 				SubtractSpells();
 				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				VictoryIn();
 				GameResultIn();
 
@@ -1798,8 +1798,8 @@ public class GameGuiScript : MonoBehaviour {
 				m_isCutScene = true;
 				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", Screen.height*0.5f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", -Screen.height*0.18f, "time", 0.65, "easeType", "easeOutExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -(float)Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", -Screen.width*0.25f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 			}
 		}
 		else {
@@ -1809,8 +1809,8 @@ public class GameGuiScript : MonoBehaviour {
 				m_isCutScene = false;
 				iTween.MoveTo(m_tweenObjTopCover, iTween.Hash("y", -Screen.height*1f, "time", 0.65, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 				iTween.MoveTo(m_tweenObjBottomCover, iTween.Hash("y", Screen.height*1f, "time", 0.65, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
-				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", (float)Screen.width*0.28f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
-				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", m_hiRes ? (float)Screen.width*0.39f : (float)Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+				iTween.MoveTo(m_tweenObjPlayerIcon, iTween.Hash("x", Screen.width*0.28f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
+				iTween.MoveTo(m_tweenObjNinjaTokens, iTween.Hash("x", m_hiRes ? Screen.width*0.39f : Screen.width*0.4f, "time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
 			}
 		}
 	} //end FixedUpdate
