@@ -300,7 +300,7 @@ public class MainMenuGuiScript : SettingsScript
 	{
 		// android_state 0 makes the Escape handler in FixedUpdate do nothing while on the main
 		// menu.
-		android_state = 0;
+		android_state = MAIN_MENU;
 		iTween.MoveTo(m_tweenObjNinja, iTween.Hash("x", (Screen.width * 0.44f), "time", 0.3, "easeType", "easeInExpo", "loopType", "none", "delay", .15));
 		iTween.MoveTo(m_tweenObjNinja1, iTween.Hash("x", -(Screen.width * 0.587f), "time", 0.3, "easeType", "easeInExpo", "loopType", "none", "delay", .15));
 		
@@ -979,7 +979,7 @@ public class MainMenuGuiScript : SettingsScript
 				m_isOption = true;							
 				m_isShop = true;
 				// android_state 1 sends Escape to BackSpells. State 2 closes options.
-				android_state = 1;
+				android_state = SPELLS;
 				MainMenuOut();
 				SpellsIn();
 				FlurryManager.FlurryStoreEvent();
@@ -988,7 +988,7 @@ public class MainMenuGuiScript : SettingsScript
 			{
 				m_isOption = true;	
 				m_isSetting = true;
-				android_state = 2;
+				android_state = OPTION;
 				MainMenuOut();
 				OptionsIn();
 			}
@@ -1723,7 +1723,7 @@ public class MainMenuGuiScript : SettingsScript
 	{
 		XYPosGameObject();
 		
-		if(NinjaWizardStats.state == 4)
+		if(NinjaWizardStats.state == NinjaWizardStats.STATE_WIN)
 		{
 		}
 		
@@ -1734,19 +1734,19 @@ public class MainMenuGuiScript : SettingsScript
 			// button.
 			switch(android_state)
 			{
-				case 1:
+				case SPELLS:
 				BackSpells();
 				m_isShop = false;
 				break;
 				
-				case 2:
+				case OPTION:
 				m_isOption = false;
 				m_isSetting = false;
 				OptionsOut();
 				MainMenuIn();
 				break;
 				
-				case 0:
+				case MAIN_MENU:
 				break;
 				
 			}
