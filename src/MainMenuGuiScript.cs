@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MainMenuGuiScript : SettingsScript
 {				
-	private const string m_version = "08.16.1.0.001";
+	private const string VERSION = "08.16.1.0.001";
 	private const int BASE_RATIO = 111;
 	private GUIStyle m_versionStyle;
 	
@@ -67,7 +67,7 @@ public class MainMenuGuiScript : SettingsScript
 	GameObject 	m_tweenObjectLbl;
 	
 	GameObject 	m_tweenObjNinja;
-	GameObject 	m_tweenObjNinja1;
+	GameObject 	m_tweenObjWizard;
 	
 	GameObject 	m_tweenObjLblSpell;
 	GameObject 	m_tweenObjBtnSpellDD;
@@ -302,7 +302,7 @@ public class MainMenuGuiScript : SettingsScript
 		// menu.
 		android_state = MAIN_MENU;
 		iTween.MoveTo(m_tweenObjNinja, iTween.Hash("x", (Screen.width * 0.44f), "time", 0.3, "easeType", "easeInExpo", "loopType", "none", "delay", .15));
-		iTween.MoveTo(m_tweenObjNinja1, iTween.Hash("x", -(Screen.width * 0.587f), "time", 0.3, "easeType", "easeInExpo", "loopType", "none", "delay", .15));
+		iTween.MoveTo(m_tweenObjWizard, iTween.Hash("x", -(Screen.width * 0.587f), "time", 0.3, "easeType", "easeInExpo", "loopType", "none", "delay", .15));
 		
 		// The hiRes and low-res branches here give the same value.
 		iTween.MoveTo(m_tweenObjectBtn, iTween.Hash("x", m_hiRes ? (Screen.width * 0.58f) : (Screen.width * 0.58f), "time", 0.4, "easeType", "easeOutExpo", "loopType", "none", "delay", 0.25));
@@ -325,7 +325,7 @@ public class MainMenuGuiScript : SettingsScript
 	private void MainMenuOut()
 	{
 		iTween.MoveTo(m_tweenObjNinja, iTween.Hash("x", -(Screen.width * 0.33f), "time", 0.4, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
-		iTween.MoveTo(m_tweenObjNinja1, iTween.Hash("x", (Screen.width * 1.0f), "time", 0.4, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
+		iTween.MoveTo(m_tweenObjWizard, iTween.Hash("x", (Screen.width * 1.0f), "time", 0.4, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
 		
 		iTween.MoveTo(m_tweenObjectBtn, iTween.Hash("x", -(Screen.width * 0.25f), "time", 0.4, "easeType", "easeInExpo", "loopType", "none", "delay", 0.25));
 		iTween.MoveTo(m_tweenObjectBtn1, iTween.Hash("x", -(Screen.width * 0.25f), "time", 0.4, "easeType", "easeInExpo", "loopType", "none", "delay", 0.35));
@@ -483,38 +483,38 @@ public class MainMenuGuiScript : SettingsScript
 	private void SpellsIconIn(GameObject p_tweenObjSpellIn, int p_xState)
 	{
 		// Starts at 0 because the switch has no default case.
-		float __superXState = 0;
+		float targetX = 0;
 		switch(p_xState)
 		{
 			case 0:
-			__superXState = m_hiRes ? (Screen.width * 0.47f) : (Screen.width * 0.47f);
+			targetX = m_hiRes ? (Screen.width * 0.47f) : (Screen.width * 0.47f);
 			break;
 			
 			case 1:
-			__superXState = m_hiRes ? (Screen.width * 0.62f) : (Screen.width * 0.62f);
+			targetX = m_hiRes ? (Screen.width * 0.62f) : (Screen.width * 0.62f);
 			break;
 			
 			case 2:
-			__superXState = m_hiRes ? (Screen.width * 0.52f) : (Screen.width * 0.52f);					
+			targetX = m_hiRes ? (Screen.width * 0.52f) : (Screen.width * 0.52f);					
 			break;
 			
 			case 3:
-			__superXState = m_hiRes ? (Screen.width * 0.915f) : (Screen.width * 0.915f);					
+			targetX = m_hiRes ? (Screen.width * 0.915f) : (Screen.width * 0.915f);					
 			break;
 			
 			case 4:
-			__superXState = m_hiRes ? (Screen.width * 1.03f) : (Screen.width * 1.03f);					
+			targetX = m_hiRes ? (Screen.width * 1.03f) : (Screen.width * 1.03f);					
 			break;
 			
 			case 5:
-			__superXState = m_hiRes ? (Screen.width * 1.147f) : (Screen.width * 1.147f);					
+			targetX = m_hiRes ? (Screen.width * 1.147f) : (Screen.width * 1.147f);					
 			break;
 			
 			case 6:
-			__superXState = m_hiRes ? (Screen.width * 0.8f) : (Screen.width * 0.8f);					
+			targetX = m_hiRes ? (Screen.width * 0.8f) : (Screen.width * 0.8f);					
 			break;
 		}
-		iTween.MoveTo(p_tweenObjSpellIn, iTween.Hash("x", __superXState,"time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
+		iTween.MoveTo(p_tweenObjSpellIn, iTween.Hash("x", targetX,"time", 0, "easeType", "easeInExpo", "loopType", "none", "delay", 0));
 	}
 	
 	/// <summary>
@@ -953,13 +953,13 @@ public class MainMenuGuiScript : SettingsScript
 	private void OnGUI()
 	{
 		//GUISkin Button!
-		GUI.Label(new Rect(10, 0, 200, 50), m_version, m_versionStyle);
+		GUI.Label(new Rect(10, 0, 200, 50), VERSION, m_versionStyle);
 		// Set after the version label so that label keeps its own plain style.
 		GUI.skin = bbSkin;
 		if(m_isShop == false || m_isSetting == false)
 		{
 			GUI.Label(new Rect(xPosNinja, yPosNinja, m_xSize3, m_ySize11), "", "LblNinja");
-			GUI.Label(new Rect(xPosNinja1, yPosNinja1, m_xSize45, m_ySize11), "", "LblWizard");
+			GUI.Label(new Rect(xPosWizard, yPosWizard, m_xSize45, m_ySize11), "", "LblWizard");
 			
 			// Starting the game is blocked while m_isReset is true.
 			if(GUI.Button(new Rect(xPosBtn, yPosBtn, m_xSize13, m_ySize13), "", "BtnStart") && m_isReset == false)
@@ -1254,8 +1254,8 @@ public class MainMenuGuiScript : SettingsScript
 	
 	private float xPosNinja;
 	private float yPosNinja;
-	private float xPosNinja1;
-	private float yPosNinja1;
+	private float xPosWizard;
+	private float yPosWizard;
 	
 	private float xPosBtn;
 	private float yPosBtn;
@@ -1390,8 +1390,8 @@ public class MainMenuGuiScript : SettingsScript
 		xPosNinja = m_tweenObjNinja.transform.localPosition.x - (Screen.width * 0.33f);
 		yPosNinja = m_tweenObjNinja.transform.localPosition.y + (Screen.height * 0.05f);
 		
-		xPosNinja1 = m_tweenObjNinja1.transform.localPosition.x + (Screen.width * 1.0f);
-		yPosNinja1 = m_tweenObjNinja1.transform.localPosition.y + (Screen.height * 0.05f);
+		xPosWizard = m_tweenObjWizard.transform.localPosition.x + (Screen.width * 1.0f);
+		yPosWizard = m_tweenObjWizard.transform.localPosition.y + (Screen.height * 0.05f);
 		
 		xPosBtn = m_tweenObjectBtn.transform.localPosition.x - (Screen.width * 0.25f);
 		yPosBtn = m_tweenObjectBtn.transform.localPosition.y + (Screen.height * 0.28f);
@@ -1597,7 +1597,7 @@ public class MainMenuGuiScript : SettingsScript
 		m_isSetting = false;
 		
 		m_tweenObjNinja = new GameObject("Ninja Label");
-		m_tweenObjNinja1 = new GameObject("Wizard Label");
+		m_tweenObjWizard = new GameObject("Wizard Label");
 		
 		m_tweenObjectBtn = new GameObject("Start Button");
 		m_tweenObjectBtn1 = new GameObject("Spells Button");
@@ -1761,7 +1761,7 @@ public class MainMenuGuiScript : SettingsScript
 	private void OnDestroy()
 	{
 		Destroy(m_tweenObjNinja);
-		Destroy(m_tweenObjNinja1);
+		Destroy(m_tweenObjWizard);
 		
 		Destroy(m_tweenObjectBtn);
 		Destroy(m_tweenObjectBtn1);
