@@ -16,7 +16,7 @@ public class GameGuiScript : MonoBehaviour {
 		m_tweenObjMaxComboLbl,
 		m_tweenObjClearTimeLbl,
 		m_tweenObjResultMaxComboLbl,
-		m_tweenObjResultClearTimeComboLbl,
+		m_tweenObjResultClearTimeLbl,
 		m_tweenObjPlayerIcon,
 		m_tweenObjNinjaTokens,
 		m_tweenObjVictory,
@@ -232,7 +232,7 @@ public class GameGuiScript : MonoBehaviour {
 		m_tweenObjMaxComboLbl = new GameObject();
 		m_tweenObjClearTimeLbl = new GameObject();
 		m_tweenObjResultMaxComboLbl = new GameObject();
-		m_tweenObjResultClearTimeComboLbl = new GameObject();
+		m_tweenObjResultClearTimeLbl = new GameObject();
 		m_tweenObjPlayerIcon = new GameObject();
 		m_tweenObjNinjaTokens = new GameObject();
 		m_tweenObjVictory = new GameObject();
@@ -391,7 +391,7 @@ public class GameGuiScript : MonoBehaviour {
 		iTween.MoveTo(m_tweenObjMaxComboLbl, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.4));
 		iTween.MoveTo(m_tweenObjClearTimeLbl, iTween.Hash("x", -Screen.width*0.4f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.45));
 		iTween.MoveTo(m_tweenObjResultMaxComboLbl, iTween.Hash("x", -Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.5));
-		iTween.MoveTo(m_tweenObjResultClearTimeComboLbl, iTween.Hash("x", -Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.55));
+		iTween.MoveTo(m_tweenObjResultClearTimeLbl, iTween.Hash("x", -Screen.width*0.2f, "time", 0.2, "easeType", "easeInExpo", "loopType", "none", "delay", 0.55));
 	}
 
 	private void VictoryIn() {
@@ -670,17 +670,17 @@ public class GameGuiScript : MonoBehaviour {
 	/// </summary>
 	private void CheckSelectedSpell(GameObject p_spell) {
 		//Set Selected Spell
-		float ratio = 0;
+		float slotX = 0;
 		switch (m_Slot)
 		{
 			case 0: 
-				ratio = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
+				slotX = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
 				break;
 			case 1:
-				ratio = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
+				slotX = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
 				break;
 			case 2:
-				ratio = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
+				slotX = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
 				break;
 			default:
 				break;
@@ -689,7 +689,7 @@ public class GameGuiScript : MonoBehaviour {
 		// GameObject.Find returns null when the saved name is not in the scene. The slot then
 		// stays empty.
 		currentSpells[m_Slot] = p_spell;
-		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", ratio, 
+		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", slotX, 
 		                                                 "time", 0, 
 		                                                 "easeType", "easeOutExpo", "loopType", 
 		                                                 "none", "delay", 0));
@@ -720,7 +720,7 @@ public class GameGuiScript : MonoBehaviour {
 
 	private void SelectSpell(GameObject p_spell) {
 		//Set Selected Spell
-		float ratio = 0;
+		float slotX = 0;
 
 		// Picking a spell that is already in a slot does nothing, so one spell never fills two
 		// slots.
@@ -745,13 +745,13 @@ public class GameGuiScript : MonoBehaviour {
 		switch (m_Slot)
 		{
 		case 0: 
-			ratio = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
+			slotX = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
 			break;
 		case 1:
-			ratio = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
+			slotX = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
 			break;
 		case 2:
-			ratio = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
+			slotX = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
 			break;
 		default:
 			break;
@@ -769,7 +769,7 @@ public class GameGuiScript : MonoBehaviour {
 		
 		currentSpells[m_Slot] = p_spell;
 		
-		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", ratio, 
+		iTween.MoveTo(currentSpells[m_Slot], iTween.Hash("x", slotX, 
 		                                                 "time", 0, 
 		                                                 "easeType", "easeOutExpo", "loopType", 
 		                                                 "none", "delay", 0));
@@ -788,20 +788,20 @@ public class GameGuiScript : MonoBehaviour {
 		switch (m_Slot)
 		{
 		case 0: 
-			ratio = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
+			slotX = m_hiRes ? Screen.width*0.6f : Screen.width*0.6f;
 			break;
 		case 1:
-			ratio = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
+			slotX = m_hiRes ? Screen.width*0.8f : Screen.width*0.8f;
 			break;
 		case 2:
-			ratio = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
+			slotX = m_hiRes ? Screen.width*1.0f : Screen.width*1.0f;
 			break;
 		default:
 			break;
 		} //end switch
 		
 		// The highlight is moved to the slot that the next pick will use.
-		iTween.MoveTo(m_tweenObjSelHighlight, iTween.Hash("x", ratio, 
+		iTween.MoveTo(m_tweenObjSelHighlight, iTween.Hash("x", slotX, 
 		                                                  "time", 0, 
 		                                                  "easeType", "easeOutExpo", "loopType", 
 		                                                  "none", "delay", 0));
@@ -1535,8 +1535,8 @@ public class GameGuiScript : MonoBehaviour {
 		xPosResultMaxCombo = m_tweenObjResultMaxComboLbl.transform.localPosition.x + Screen.width*1.0f;
 		yPosResultMaxCombo = m_tweenObjResultMaxComboLbl.transform.localPosition.y + Screen.height*0.35f;
 
-		xPosResultClearTime = m_tweenObjResultClearTimeComboLbl.transform.localPosition.x + Screen.width*1.0f;
-		yPosResultClearTime = m_tweenObjResultClearTimeComboLbl.transform.localPosition.y + Screen.height*0.43f;
+		xPosResultClearTime = m_tweenObjResultClearTimeLbl.transform.localPosition.x + Screen.width*1.0f;
+		yPosResultClearTime = m_tweenObjResultClearTimeLbl.transform.localPosition.y + Screen.height*0.43f;
 
 		// The covers use no x offset, so they span the full width from x = 0. A top cover tweened
 		// to y = 0.5H draws from y = 0, and one tweened to -H draws from -1.5H.
@@ -1830,7 +1830,7 @@ public class GameGuiScript : MonoBehaviour {
 		Destroy(m_tweenObjMaxComboLbl);
 		Destroy(m_tweenObjClearTimeLbl);
 		Destroy(m_tweenObjResultMaxComboLbl);
-		Destroy(m_tweenObjResultClearTimeComboLbl);
+		Destroy(m_tweenObjResultClearTimeLbl);
 		Destroy(m_tweenObjPlayerIcon);
 		Destroy(m_tweenObjNinjaTokens);
 		Destroy(m_tweenObjVictory);
