@@ -16,23 +16,23 @@ public class Button : CommonControllsScript
 
   private void NormalizedWH()
   {
-    this.m_screenWidth = (float) Screen.width * 0.11f;
-    this.m_screenHeight = (float) Screen.height * 0.18f;
+    this.m_screenWidth = Screen.width * 0.11f;
+    this.m_screenHeight = Screen.height * 0.18f;
     // Example: 480x320 gives 52.8 + 57.6 = 110.4, which is not hi-res. 960x640 gives 220.8, which
     // is hi-res.
-    this.m_hiRes = (double) this.m_screenWidth + (double) this.m_screenHeight > 111.0;
+    this.m_hiRes = (double) this.m_screenWidth + (double) this.m_screenHeight > BASE_RATIO;
   }
 
   private void Awake()
   {
     this.m_isSetTexture = false;
     this.m_isSetTexture2 = false;
-    this.guiController = (GUITexture) ((Component) this).GetComponent(typeof (GUITexture));
+    this.guiController = (GUITexture) this.GetComponent(typeof (GUITexture));
     this.m_hiRes = false;
     this.NormalizedWH();
     // Anchored from the right and bottom edges. It is computed once, so later resolution changes
     // are not followed.
-    this.m_rect = new Rect((float) Screen.width - this.m_screenWidth * 2f, (float) Screen.height - this.m_screenHeight * 5.25f, this.m_hiRes ? this.m_screenWidth * 1.25f : this.m_screenWidth * 1.35f, this.m_screenHeight * 1.25f);
+    this.m_rect = new Rect(Screen.width - this.m_screenWidth * 2f, Screen.height - this.m_screenHeight * 5.25f, this.m_hiRes ? this.m_screenWidth * 1.25f : this.m_screenWidth * 1.35f, this.m_screenHeight * 1.25f);
   }
 
   private void Start()
@@ -60,12 +60,12 @@ public class Button : CommonControllsScript
   {
     // Ignored while dead, won, in a cut-scene or paused. s_isPressed keeps its last value
     // meanwhile.
-    if (NinjaWizardStats.state == 2 || NinjaWizardStats.state == 4 || (NinjaWizardStats.state == 5 || PauseScript.s_isPause))
+    if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD || NinjaWizardStats.state == NinjaWizardStats.STATE_WIN || (NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE || PauseScript.s_isPause))
       return;
     // Any touch inside counts. The loop returns on the first hit.
     for (int index = 0; index < Input.touchCount; ++index)
     {
-      if (this.guiController.HitTest((Vector3) Input.touches[index].position))
+      if (this.guiController.HitTest(Input.touches[index].position))
       {
         this.m_isSetTexture2 = false;
         if (!this.m_isSetTexture)

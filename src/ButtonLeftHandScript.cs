@@ -43,9 +43,9 @@ public class ButtonLeftHandScript : CommonControllsScript {
 	// Update is called once per frame
 	public void Update () {
 		// No input is read in these states or while paused, so s_isPressed keeps its last value.
-		if(NinjaWizardStats.state == 2 ||
-		   NinjaWizardStats.state == 4 ||
-		   NinjaWizardStats.state == 5 ||
+		if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
+		   NinjaWizardStats.state == NinjaWizardStats.STATE_WIN ||
+		   NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE ||
 		   PauseScript.s_isPause) {
 			return;
 		}

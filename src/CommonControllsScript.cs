@@ -15,9 +15,9 @@ public class CommonControllsScript : MonoBehaviour {
 			fadeTimer = 0.0f;
 		}
 		
-		if(NinjaWizardStats.state == 2 ||
-		   NinjaWizardStats.state == 4 ||
-		   NinjaWizardStats.state == 5 ||
+		if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
+		   NinjaWizardStats.state == NinjaWizardStats.STATE_WIN ||
+		   NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE ||
 		   PauseScript.s_isPause) {
 			Color color = guiController.color;
 
@@ -37,10 +37,10 @@ public class CommonControllsScript : MonoBehaviour {
 				color.a = 0.0f;
 			}
 			// State 4 or 5 without pause fades in here until the two-second snap hides it.
-			if(NinjaWizardStats.state == 2 ||
+			if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
 			   PauseScript.s_isPause) {
 				color.a -= 0.01f;
-			} else if(NinjaWizardStats.state != 2 &&
+			} else if(NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD &&
 			          !PauseScript.s_isPause) {
 				color.a += 0.01f;
 			}
@@ -61,10 +61,10 @@ public class CommonControllsScript : MonoBehaviour {
 			else if(color.a < 0.0f) {
 				color.a = 0.0f;
 			}
-			if(NinjaWizardStats.state == 2 ||
+			if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
 			   PauseScript.s_isPause) {
 				color.a -= 0.01f;
-			} else if(NinjaWizardStats.state != 2 &&
+			} else if(NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD &&
 			          !PauseScript.s_isPause) {
 				color.a += 0.01f;
 			}

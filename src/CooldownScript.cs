@@ -97,9 +97,9 @@ public class CooldownScript : MonoBehaviour
 		if (m_frontText == null || m_greyScaleText == null)
 			return;
 
-		if (NinjaWizardStats.state == 2 ||
-            NinjaWizardStats.state == 4 ||
-            NinjaWizardStats.state == 5 ||
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD ||
+            NinjaWizardStats.state == NinjaWizardStats.STATE_WIN ||
+            NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE ||
 			PauseScript.s_isPause)
 		{
 			// While the game is paused or in states 2, 4 or 5 the button is hidden, and the delay

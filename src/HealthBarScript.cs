@@ -58,7 +58,7 @@ public class HealthBarScript : MonoBehaviour
 
 	void OnGUI()
 	{
-		if (NinjaWizardStats.state == 2 || NinjaWizardStats.state == 4 || NinjaWizardStats.state == 5 || PauseScript.s_isPause == true)
+		if (NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD || NinjaWizardStats.state == NinjaWizardStats.STATE_WIN || NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE || PauseScript.s_isPause == true)
 		{
 			m_duration = 0.0f;
 		}

@@ -22,8 +22,8 @@ public class HealthControlScript : CommonControllsScript
 	private void GetDisplayDimensions()
 	{
 		// Getting io device characteristics
-		m_normRatioX = (float)Screen.width * 0.11f;
-		m_normRatioY = (float)Screen.height * 0.18f;
+		m_normRatioX = Screen.width * 0.11f;
+		m_normRatioY = Screen.height * 0.18f;
 
 		m_hiRes = m_normRatioX + m_normRatioY > BASE_RATIO;
 	}

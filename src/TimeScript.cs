@@ -49,7 +49,7 @@ public class TimeScript : MonoBehaviour
             return;
 
         // The clock does not advance while paused or while NinjaWizardStats.state is 2 or 4.
-        if(PauseScript.s_isPause || 2 == NinjaWizardStats.state || 4 == NinjaWizardStats.state)
+        if(PauseScript.s_isPause || NinjaWizardStats.STATE_DEAD == NinjaWizardStats.state || NinjaWizardStats.STATE_WIN == NinjaWizardStats.state)
             return;
             
         // Converts to hundredths. For example, a 0.02 s step adds 2.
