@@ -54,11 +54,11 @@ public class SmoothFollow : MonoBehaviour
     this.heightDamping = 2f;
     this.rotationDamping = 1.5f;
     // mask, FinalCamNode and the NinjaWizardTag object must exist when Start runs.
-    this.target = ((GameObject) GameObject.Find("mask")).transform;
-    this.m_finalCam = ((GameObject) GameObject.Find("FinalCamNode")).transform;
-    this.m_nws = (NinjaWizardScript) ((GameObject) GameObject.FindWithTag("NinjaWizardTag")).GetComponent(typeof (NinjaWizardScript));
+    this.target = GameObject.Find("mask").transform;
+    this.m_finalCam = GameObject.Find("FinalCamNode").transform;
+    this.m_nws = (NinjaWizardScript) GameObject.FindWithTag("NinjaWizardTag").GetComponent(typeof (NinjaWizardScript));
     this.m_cutScenePos1 = Vector3.zero;
-    this.m_bossTrans = (Transform) null;
+    this.m_bossTrans = null;
     this.m_setupFinalCam = false;
     SmoothFollow.s_isEngageMode = false;
   }
@@ -67,7 +67,7 @@ public class SmoothFollow : MonoBehaviour
   {
     if (PauseScript.s_isPause)
       return;
-    if (NinjaWizardStats.state == 5)
+    if (NinjaWizardStats.state == NinjaWizardStats.STATE_CUTSCENE)
     {
       this.m_cutSceneTimer += Time.deltaTime;
       if (!this.m_nws.m_isCutSceneReached)
@@ -78,9 +78,9 @@ public class SmoothFollow : MonoBehaviour
         {
           this.SetScreenOverlayColor(new Color(0.0f, 0.0f, 0.0f, 1f));
           this.StartFade(new Color(0.0f, 0.0f, 0.0f, 0.0f), 3.5f);
-          if (!((Object) GameObject.FindWithTag("BossTag") == (Object) null))
+          if (!(GameObject.FindWithTag("BossTag") == null))
           {
-            this.m_bossTrans = ((GameObject) GameObject.FindWithTag("BossTag")).transform;
+            this.m_bossTrans = GameObject.FindWithTag("BossTag").transform;
             this.m_cutScenePos1 = this.m_bossTrans.position + this.m_bossTrans.forward * 5f + this.target.up * 5f;
           }
         }
@@ -104,9 +104,9 @@ public class SmoothFollow : MonoBehaviour
       {
         // The timer counts from entering state 5, so the whole cut-scene lasts 14 s before control
         // returns with state 0.
-        if ((double) this.m_cutSceneTimer > 14.0)
+        if (this.m_cutSceneTimer > 14.0)
         {
-          NinjaWizardStats.state = 0;
+          NinjaWizardStats.state = NinjaWizardStats.STATE_NORMAL;
           return;
         }
         // The look point covers 15% of the remaining gap per second. At 60 fps that is about 0.25%
@@ -115,22 +115,22 @@ public class SmoothFollow : MonoBehaviour
         this.transform.LookAt(this.m_lookStart);
       }
     }
-    else if (NinjaWizardStats.state == 4)
+    else if (NinjaWizardStats.state == NinjaWizardStats.STATE_WIN)
     {
       // Victory timeline: wait 5.5 s, glide toward FinalCamNode until 10.5 s, then orbit. The
       // timer stops advancing once it reaches 10.5.
-      if ((double) this.m_finalTimer > 5.5 && (double) this.m_finalTimer < 10.5)
+      if (this.m_finalTimer > 5.5 && this.m_finalTimer < 10.5)
       {
         if (!this.m_setupFinalCam)
         {
-          this.m_finalCam = ((GameObject) GameObject.Find("FinalCamNode")).transform;
+          this.m_finalCam = GameObject.Find("FinalCamNode").transform;
           this.m_setupFinalCam = true;
         }
         this.m_finalTimer += Time.deltaTime;
         this.transform.position = Vector3.Lerp(this.transform.position, this.m_finalCam.position, Time.deltaTime * 1f);
         this.transform.rotation = Quaternion.Slerp(this.transform.rotation, this.m_finalCam.rotation, Time.deltaTime * 1f);
       }
-      else if ((double) this.m_finalTimer >= 10.5)
+      else if (this.m_finalTimer >= 10.5)
       {
         // Turns 0.1 degrees per frame, so the orbit speed depends on frame rate.
         this.transform.RotateAround(this.m_nws.pos, Vector3.up, 0.1f);
@@ -143,21 +143,21 @@ public class SmoothFollow : MonoBehaviour
     else
     {
       // Only normal, hit and fade states follow the hero. Dead leaves the camera where it is.
-      if (NinjaWizardStats.state != 0 && NinjaWizardStats.state != 1 && NinjaWizardStats.state != 3)
+      if (NinjaWizardStats.state != NinjaWizardStats.STATE_NORMAL && NinjaWizardStats.state != NinjaWizardStats.STATE_HIT && NinjaWizardStats.state != NinjaWizardStats.STATE_FADE)
         return;
-      float y = this.target.eulerAngles.y;
+      float wantedRotationAngle = this.target.eulerAngles.y;
       this.m_height = Mathf.Lerp(this.m_height, this.targHeight, Time.deltaTime * this.heightDamping);
-      float num = this.target.position.y + this.m_height;
-      float f1 = this.transform.eulerAngles.y;
-      float y1 = this.transform.position.y;
+      float wantedHeight = this.target.position.y + this.m_height;
+      float currentRotationAngle = this.transform.eulerAngles.y;
+      float currentHeight = this.transform.position.y;
       // With rotationDamping at 0 in engage mode, the yaw stays put.
-      float f2 = Mathf.LerpAngle(f1, y, this.rotationDamping * Time.deltaTime);
-      float y2 = Mathf.Lerp(y1, num, this.heightDamping * Time.deltaTime);
-      Quaternion quaternion = Quaternion.Euler(0.0f, f2, 0.0f);
+      float newRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
+      float newHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);
+      Quaternion newRotation = Quaternion.Euler(0.0f, newRotationAngle, 0.0f);
       this.transform.position = this.target.position;
       this.m_distance = Mathf.Lerp(this.m_distance, this.targDis, Time.deltaTime * this.heightDamping);
-      this.transform.position -= quaternion * Vector3.forward * this.m_distance;
-      this.transform.position = new Vector3(this.transform.position.x, y2, this.transform.position.z);
+      this.transform.position -= newRotation * Vector3.forward * this.m_distance;
+      this.transform.position = new Vector3(this.transform.position.x, newHeight, this.transform.position.z);
       if (SmoothFollow.s_isEngageMode)
       {
         // Engage mode ends once no CommonEnemey is left, but the engage values still apply for
@@ -189,7 +189,7 @@ public class SmoothFollow : MonoBehaviour
   private void Awake()
   {
     this.m_FadeTexture = new Texture2D(1, 1);
-    this.m_BackgroundStyle.normal.background = (Texture2D) this.m_FadeTexture;
+    this.m_BackgroundStyle.normal.background = this.m_FadeTexture;
     this.SetScreenOverlayColor(this.m_CurrentScreenOverlayColor);
   }
 
@@ -210,12 +210,12 @@ public class SmoothFollow : MonoBehaviour
       else
         this.SetScreenOverlayColor(this.m_CurrentScreenOverlayColor + this.m_DeltaColor * Time.deltaTime);
     }
-    if ((double) this.m_CurrentScreenOverlayColor.a <= 0.0)
+    if (this.m_CurrentScreenOverlayColor.a <= 0.0)
       return;
     GUI.depth = this.m_FadeGUIDepth;
     // The rect overshoots by 10 px so the screen edges are covered. Depth -1000 draws over the
     // other GUI.
-    GUI.Label(new Rect(-10f, -10f, (float) (Screen.width + 10), (float) (Screen.height + 10)), (Texture) this.m_FadeTexture, this.m_BackgroundStyle);
+    GUI.Label(new Rect(-10f, -10f, Screen.width + 10, Screen.height + 10), this.m_FadeTexture, this.m_BackgroundStyle);
   }
 
   public void SetScreenOverlayColor(Color newScreenOverlayColor)
@@ -228,7 +228,7 @@ public class SmoothFollow : MonoBehaviour
   public void StartFade(Color newScreenOverlayColor, float fadeDuration)
   {
     // A duration of zero or less applies the color at once and avoids dividing by zero.
-    if ((double) fadeDuration <= 0.0)
+    if (fadeDuration <= 0.0)
     {
       this.SetScreenOverlayColor(newScreenOverlayColor);
     }
