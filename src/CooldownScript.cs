@@ -21,7 +21,7 @@ public class CooldownScript : MonoBehaviour
     private Rect m_quantityRect;
     private GUIStyle m_guiStyle;
     private Font m_myFont;
-    private int m_quatityValue;
+    private int m_quantityValue;
     private bool m_isShuriken;
 	private float m_timer;
 
@@ -39,14 +39,14 @@ public class CooldownScript : MonoBehaviour
 
     /* public functions */
     public void SetProperties(Texture2D p_frontText, Texture2D p_greyScaleText, Rect p_frontRect, Rect p_greyScaleRect, float p_normalizedY,
-                               Texture2D p_quatityTexture, Rect p_quantityRect, Font p_font)
+                               Texture2D p_quantityTexture, Rect p_quantityRect, Font p_font)
     {
         m_frontText = p_frontText;
         m_greyScaleText = p_greyScaleText;
         m_frontSpellRect = p_frontRect;
         m_greyScaleSpellRect = p_greyScaleRect;
         m_normY = p_normalizedY;
-        m_quantityTexture = p_quatityTexture;
+        m_quantityTexture = p_quantityTexture;
         m_quantityRect = p_quantityRect;
         m_myFont = p_font;
     }
@@ -75,9 +75,9 @@ public class CooldownScript : MonoBehaviour
         m_isShuriken = p_isShuriken;
     }
 
-    public void SetQuantityValue(int p_quatityValue)
+    public void SetQuantityValue(int p_quantityValue)
     {
-        m_quatityValue = p_quatityValue;
+        m_quantityValue = p_quantityValue;
     }
 
     /* protected functions */
@@ -133,7 +133,7 @@ public class CooldownScript : MonoBehaviour
 
                     GUI.DrawTexture(m_quantityRect, m_quantityTexture);
                     if(!m_isShuriken)
-                        GUI.Label(m_quantityRect, "" + m_quatityValue, m_guiStyle);
+                        GUI.Label(m_quantityRect, "" + m_quantityValue, m_guiStyle);
 
 				} 
 				else
@@ -144,7 +144,7 @@ public class CooldownScript : MonoBehaviour
 
                     GUI.DrawTexture(m_quantityRect, m_quantityTexture);
                     if (!m_isShuriken)
-                        GUI.Label(m_quantityRect, "" + m_quatityValue, m_guiStyle);
+                        GUI.Label(m_quantityRect, "" + m_quantityValue, m_guiStyle);
 				}	
 			}
 		}

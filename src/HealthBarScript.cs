@@ -6,7 +6,7 @@ using UnityEngine;
 public class HealthBarScript : MonoBehaviour
 {
 	private Texture2D m_barTexture;
-	private Texture2D m_healthTexure;
+	private Texture2D m_healthTexture;
 	private Texture2D m_bossIconTexture;
 	private float m_hWidth;
 	private int m_prevLife;
@@ -21,7 +21,7 @@ public class HealthBarScript : MonoBehaviour
 	void Start()
 	{
 		m_barTexture = Resources.Load("textures/ui/game/bossLifebarEmpty") as Texture2D;
-		m_healthTexure = Resources.Load("textures/ui/game/bossLifebarGreen") as Texture2D;
+		m_healthTexture = Resources.Load("textures/ui/game/bossLifebarGreen") as Texture2D;
 		m_bossIconTexture = Resources.Load("textures/ui/game/bossIcon") as Texture2D;
 		m_barRect = new Rect( (Screen.width - Screen.width * 0.5f) * 0.84f, (Screen.height - Screen.height * 0.5f) * 0.22f, Screen.width * 0.35f, Screen.height * 0.06f );
 		m_healthRect = new Rect( (Screen.width - Screen.width * 0.5f) * 0.84f, (Screen.height - Screen.height * 0.5f) * 0.22f, Screen.width * 0.35f, Screen.height * 0.06f );
@@ -71,7 +71,7 @@ public class HealthBarScript : MonoBehaviour
 			if (m_duration >= 0.1f)
 			{
 				// Health goes first so the empty frame is drawn over it.
-				GUI.DrawTexture(m_healthRect, m_healthTexure);
+				GUI.DrawTexture(m_healthRect, m_healthTexture);
 				GUI.DrawTexture(m_barRect, m_barTexture);
 				GUI.DrawTexture(m_bossIconRect, m_bossIconTexture);
 			}

@@ -6,7 +6,7 @@ using UnityEngine;
 public class MenuBearScript : MonoBehaviour
 {
 	private Animation m_anim;
-	private bool m_isEatiningInit;
+	private bool m_isEatingInit;
 	private Vector3 m_pos = new Vector3();
 	private Vector3 m_eul = new Vector3();
 	private Vector3 m_scale = new Vector3();
@@ -14,7 +14,7 @@ public class MenuBearScript : MonoBehaviour
 	void Start()
 	{
 		m_anim = transform.FindChild("bear").animation;
-		m_isEatiningInit = false;
+		m_isEatingInit = false;
 
 		m_pos = new Vector3(-0.8857936f, -0.1115166f, 1.74129f);
 		m_eul = new Vector3(0.3531867f, 133.4757f, 358.8036f);
@@ -27,7 +27,7 @@ public class MenuBearScript : MonoBehaviour
 		{
 			// Moves the bear and adds the food only once; if s_bf falls to zero later, the food
 			// stays.
-			if (m_isEatiningInit == false)
+			if (m_isEatingInit == false)
 			{
 				transform.localPosition = m_pos;
 				transform.localEulerAngles = m_eul;
@@ -38,7 +38,7 @@ public class MenuBearScript : MonoBehaviour
 				go.transform.localPosition = new Vector3(-0.2936298f, -0.6620221f, 1.142234f);
 				go.transform.localEulerAngles = new Vector3(284.8174f, 41.72957f, 135.116f);
 				go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-				m_isEatiningInit = true;
+				m_isEatingInit = true;
 			}
 			// Play is called every fixed step; an animation that is already running just keeps
 			// playing.

@@ -4,7 +4,7 @@ public class NinjaHealthBarScript : MonoBehaviour
 {
 	// Health bar gfxs
 	private Texture2D m_barTexture;
-	private Texture2D m_healthTexure;
+	private Texture2D m_healthTexture;
 	
 	// Cashed cals
 	private Rect m_barRect = new Rect();
@@ -23,7 +23,7 @@ public class NinjaHealthBarScript : MonoBehaviour
 	void Start()
 	{
 		m_barTexture = Resources.Load("textures/ui/game/lifebarEmptyNinja") as Texture2D;
-		m_healthTexure = Resources.Load("textures/ui/game/lifebar") as Texture2D;
+		m_healthTexture = Resources.Load("textures/ui/game/lifebar") as Texture2D;
 		
 		m_barRect = new Rect((Screen.width - Screen.width*0.5f)*0.281f, 
 		                     (Screen.height - Screen.height*0.5f)*0.22f, 
@@ -71,7 +71,7 @@ public class NinjaHealthBarScript : MonoBehaviour
 			if (m_duration >= 0.4f)
 			{
 				GUI.DrawTexture(m_barRect, m_barTexture);
-				GUI.DrawTexture(m_healthRect, m_healthTexure);
+				GUI.DrawTexture(m_healthRect, m_healthTexture);
 			}
 		}
 	}

@@ -110,7 +110,7 @@ public class SettingsScript : MonoBehaviour
     /// <summary>
     /// DELETE ALL SETTINGS
     /// </summary>
-    public void DeleteSettngs()
+    public void DeleteSettings()
     {
         SaveSettingsScript.ClearAllSettingsData();
     }
