@@ -34,7 +34,7 @@ public class FadeObjectScript : MonoBehaviour
 
     public void SetOpacity(float p_opacity)
     {
-        Color l_white = Color.black;
+        Color l_reflectColor = Color.black;
 
         // Materials without this property are left unchanged.
         if (!renderer.material.HasProperty("_ReflectColor"))
@@ -42,13 +42,13 @@ public class FadeObjectScript : MonoBehaviour
             return;
         }
 
-        l_white = renderer.material.GetColor("_ReflectColor");
+        l_reflectColor = renderer.material.GetColor("_ReflectColor");
         // Opacity 0 gives (1, 0.31, 0.31), and opacity 1 gives about (1.33, 0.64, 0.64).
-        l_white.r = (1 + (p_opacity * .33f));
-        l_white.g = (80f / 255f + (p_opacity * .33f));
-        l_white.b = (80f / 255f + (p_opacity * .33f));
-        l_white.a = 1;
+        l_reflectColor.r = (1 + (p_opacity * .33f));
+        l_reflectColor.g = (80f / 255f + (p_opacity * .33f));
+        l_reflectColor.b = (80f / 255f + (p_opacity * .33f));
+        l_reflectColor.a = 1;
 
-        renderer.material.SetColor("_ReflectColor", l_white);
+        renderer.material.SetColor("_ReflectColor", l_reflectColor);
     }
 }

@@ -43,7 +43,7 @@ public class SettingsScript : MonoBehaviour
     int m_minute;
     int m_seconds;
     int m_milli;
-    bool m_isBestT = false;
+    bool m_isNoTimeRecorded = false;
 
     // VARIABLES
     public static int spellState;
@@ -71,7 +71,7 @@ public class SettingsScript : MonoBehaviour
     /// </summary>
 	void Awake()
     {
-        m_isBestT = false;
+        m_isNoTimeRecorded = false;
         // LoadSettings reads missing keys as 0, then puts back the defaults of TRUE for the hands.
         InitSettingsProperties();
         LoadSettings();
@@ -95,11 +95,11 @@ public class SettingsScript : MonoBehaviour
         m_milli = PlayerPrefs.GetInt("TIME_MIL");
 
         // If all three parts are 0 no time has been recorded, so the share text shows dashes.
-        m_isBestT = false;
+        m_isNoTimeRecorded = false;
         if (PlayerPrefs.GetInt("TIME_MIN") == 0 && PlayerPrefs.GetInt("TIME_SEC") == 0 && PlayerPrefs.GetInt("TIME_MIL") == 0)
         {
-            m_isBestT = true;
-            Debug.Log("TIME : " + m_isBestT);
+            m_isNoTimeRecorded = true;
+            Debug.Log("TIME : " + m_isNoTimeRecorded);
         }
     }
 
@@ -121,7 +121,7 @@ public class SettingsScript : MonoBehaviour
         // The app id is passed in the version argument of ShareFacebook.
         string version = APP_ID;
 
-        if (m_isBestT)
+        if (m_isNoTimeRecorded)
         {
             string sign = "I just set -- : -- : -- on Ninja Wizard!";
             EvtarelExt.Social.ShareFacebook(sign, FB_LINK, FB_CAPTION, FB_DESC, FB_PIC_URL, version, FB_REDIRECT);
@@ -140,7 +140,7 @@ public class SettingsScript : MonoBehaviour
     {
         CheckBestTime();
 
-        if (m_isBestT)
+        if (m_isNoTimeRecorded)
         {
             string sign = "I just set -- : -- : --in a game of Ninja Wizard! "
                     + "Get it now and beat my time in busting the Fuwacha monsters!";
