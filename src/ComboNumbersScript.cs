@@ -23,38 +23,32 @@ public class ComboNumbersScript : MonoBehaviour {
 
 		numbersTexture = new Texture2D[3];
 		if(number > 99){
-			float numbersMod = 0;
-			float numbers2 = 0;
-			float numbers3 = 0;
 			// Float digit split, e.g. 457: 4.57 gives hundreds 4, (457-400)*0.1 = 5.7 gives tens
 			// 5, 457-450 = 7 gives units.
-			numbers3 = number*0.01f;
-			float numbersTemp = (int)numbers3*100;
-			numbers2 = (number - numbersTemp)*0.1f;
-			numbersTemp += (int)numbers2*10;
-			numbersMod = number - numbersTemp;
+			float hundreds = number*0.01f;
+			float numbersTemp = (int)hundreds*100;
+			float tens = (number - numbersTemp)*0.1f;
+			numbersTemp += (int)tens*10;
+			float units = number - numbersTemp;
 			// Each digit set holds ten textures, so digit d of set type is at type*10+d.
-			numbersTexture[2] = NumbersResource.number_pool[type*10+(int)numbersMod];
-			numbersTexture[1] = NumbersResource.number_pool[type*10+(int)numbers2];
-			numbersTexture[0] = NumbersResource.number_pool[type*10+(int)numbers3];
+			numbersTexture[2] = NumbersResource.number_pool[type*10+(int)units];
+			numbersTexture[1] = NumbersResource.number_pool[type*10+(int)tens];
+			numbersTexture[0] = NumbersResource.number_pool[type*10+(int)hundreds];
 		}
 		else if(number>9)
 		{
-			int numbersMod = 0;
-			int numbers2 = 0;
-			numbers2 = (int)(number*0.1f);
-			int numbersTemp = numbers2 * 10;
-			numbersMod = (int)number - numbersTemp;
+			int tens = (int)(number*0.1f);
+			int numbersTemp = tens * 10;
+			int units = (int)number - numbersTemp;
 			// Slots beyond the digit count are nulled so ComboScript draws only the used ones.
 			numbersTexture[2] = null;
-			numbersTexture[1] = NumbersResource.number_pool[type*10+numbersMod];
-			numbersTexture[0] = NumbersResource.number_pool[type*10+numbers2];
+			numbersTexture[1] = NumbersResource.number_pool[type*10+units];
+			numbersTexture[0] = NumbersResource.number_pool[type*10+tens];
 		}
 		else
 		{
-			int numbersMod = 0;
-			numbersMod = (int)number;
-			numbersTexture[0] = NumbersResource.number_pool[type*10+numbersMod];
+			int units = (int)number;
+			numbersTexture[0] = NumbersResource.number_pool[type*10+units];
 			numbersTexture[1] = null;
 			numbersTexture[2] = null;
 		}

@@ -91,9 +91,8 @@ public class GameBuilderScript : MonoBehaviour
 
 	private void TutorialRandom()
 	{
-		var l_rand = 0;
 		// The int overload excludes the upper bound, so this yields 0 to 4, one case per texture.
-		l_rand = UnityEngine.Random.Range(0, 5);
+		var l_rand = UnityEngine.Random.Range(0, 5);
 		switch (l_rand)
 		{
 			case 0:

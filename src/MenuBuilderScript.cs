@@ -197,8 +197,7 @@ public class MenuBuilderScript : MonoBehaviour
     /// </summary>
     void TutorialRandom()
     {
-        int rand = 0;
-        rand = Random.Range(0, 5);
+        int rand = Random.Range(0, 5);
 
         switch (rand)
         {
