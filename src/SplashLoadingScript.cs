@@ -64,8 +64,8 @@ public class SplashLoadingScript : MonoBehaviour
         m_animationTexture2d = Resources.Load("textures/ui/bg/smokeglow_1024") as Texture2D;
         // The texture is a sheet eight screens wide and eight screens tall. Drawing it at 8x the
         // screen size means one screen shows one frame.
-        m_animationRect = new Rect(0f, 0f, (float)Screen.width * 8f, (float)Screen.height * 8f);
-        m_bgRect = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+        m_animationRect = new Rect(0f, 0f, Screen.width * 8f, Screen.height * 8f);
+        m_bgRect = new Rect(0f, 0f, Screen.width, Screen.height);
         lastlevelLoaded = MainCoreScript.currentLevel;
 
         // Codes not listed here leave CurrentState at its default and m_asyncOperation null. Start
