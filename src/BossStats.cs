@@ -360,7 +360,7 @@ public class BossStats : CommonEnemey
 			        case "ninjawizard(Clone)":
 			            // Wizard state 2 takes no hit. DistanceCheck also treats it as the point
 			            // to stop chasing.
-			            if(NinjaWizardStats.state != 2) {
+			            if(NinjaWizardStats.state != NinjaWizardStats.STATE_DEAD) {
 					        GameObject Hitnjw1 = Instantiate(Resources.Load("prefabs/bear/effects/BearHeadButtEffectPrefab")) as GameObject;
                             Hitnjw1.transform.parent = transform;
 				            Hitnjw1.transform.localPosition = new Vector3(0.2210084f, 0.2632308f, 1.814383f);
@@ -397,7 +397,7 @@ public class BossStats : CommonEnemey
 		while(true)
 		{
 			if(state == (int)STATE.DIE) break;
-			else if(NinjaWizardStats.state == 2) {
+			else if(NinjaWizardStats.state == NinjaWizardStats.STATE_DEAD) {
 				state = (int)STATE.IDLE_MOVE;
 				break;
 			}
